@@ -1,0 +1,49 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Welnevik.Lib.Config
+{
+    [Serializable()]
+    public class RequiredFeature
+    {
+        [XmlText(DataType = "string")]
+        public string Code;
+
+        public RequiredFeature()
+        {
+            Code = "";
+        }
+
+        public RequiredFeature(string code)
+        {
+            Code = code;
+        }
+
+        public override string ToString()
+        {
+            return Code;
+        }
+
+        /// <summary>
+        /// Two features are equal when their codes match ignoring case, and a null code equals only
+        /// another null code.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            bool result = false;
+            RequiredFeature sc = obj as RequiredFeature;
+            if (sc != null)
+            {
+                if (obj == this)
+                    result = true;
+                else
+                {
+                    result = true;
+                    if (String.Compare(this.Code, sc.Code, true) != 0)
+                        result = false;
+                }
+            }
+            return result;
+        }
+    }
+}
