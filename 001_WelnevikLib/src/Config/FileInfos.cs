@@ -1,4 +1,3 @@
-using Welnevik.Lib.Rpa;
 using System;
 using System.IO;
 using System.Reflection;

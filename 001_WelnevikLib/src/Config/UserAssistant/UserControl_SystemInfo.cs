@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceProcess;
-using Welnevik.Libs;
 using Microsoft.Win32;
 
 namespace Welnevik.Lib.Config.UserAssistant

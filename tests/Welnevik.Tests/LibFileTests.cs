@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Net;
+using Welnevik.Lib;
+using Welnevik.Lib.Config;
+using Welnevik.Lib.Xml;
+using Xunit;
+
+namespace Welnevik.Tests
+{
+    /// <summary>
+    /// The library's files, read and written through its own classes.
+    /// </summary>
+    public class LibFileTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "welnevik-tests-" + Guid.NewGuid().ToString("N"));
+
+        public LibFileTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        private string File(string name, string content = null)
+        {
+            string path = Path.Combine(_dir, name);
+            if (content != null)
+                System.IO.File.WriteAllText(path, content);
+            return path;
+        }
+
+        [Fact]
+        public void BorderTool_ReadsItsSections()
+        {
+            string file = File("NxBorderTool.xml",
+                "<NxBorderTool><version>3.1</version>" +
+                "<sizeitems><sizeitem><name>A4</name><code>0x1A</code><sizex>297</sizex><sizey>210</sizey></sizeitem></sizeitems>" +
+                "<usedlanguages><languages>DE</languages><languages>en</languages></usedlanguages></NxBorderTool>");
+
+            XmlNxBorderTool tool = new XmlNxBorderTool(file);
+
+            Assert.Equal("3.1", tool.Version);
+            Assert.Equal("A4", tool.SizeItems.Items[0].Name);
+            Assert.Equal(26, tool.SizeItems.Items[0].Code);
+            Assert.Equal(297.0, tool.SizeItems.Items[0].SizeX);
+            Assert.Equal(new[] { "de", "en" }, tool.UsedLanguages);
+        }
+
+        [Fact]
+        public void BorderToolUser_SavedAndReadAgain()
+        {
+            string file = File("NxBorderToolUser.xml");
+            XmlNxBorderToolUser user = new XmlNxBorderToolUser(file);
+            user.Site = "Plant 1";
+            user.Language = "de";
+
+            Assert.True(user.Save());
+
+            XmlNxBorderToolUser again = new XmlNxBorderToolUser(file);
+            Assert.Equal("Plant 1", again.Site);
+            Assert.Equal("de", again.Language);
+            Assert.Equal("1.0", again.Version);
+        }
+
+        [Fact]
+        public void XmlBasic_MissingBrokenOrOtherRoot_KeepsDefaults()
+        {
+            Assert.Equal("", new XmlNxBorderToolUser(File("missing.xml")).Site);
+            Assert.Equal("", new XmlNxBorderToolUser(File("broken.xml", "<NxBorderToolUser><site>x</site>")).Site);
+            Assert.Equal("", new XmlNxBorderToolUser(File("other.xml", "<NxBorderTool><site>x</site></NxBorderTool>")).Site);
+        }
+
+        [Fact]
+        public void FeatureProperties_SavedAndLoaded()
+        {
+            FeatureProperties feature = new FeatureProperties();
+            feature.Name = "NX";
+            feature.Code = "nx-basic";
+            feature.RequiredFeatures.Add(new RequiredFeature("Basic"));
+            feature.EnvironmentItemList.Add(new FeaturePropEnv("UGII_LANG", null, null, null, "de", null, "german", true));
+            string file = File("NX.cfg.xml");
+            feature.Save(file);
+
+            FeatureProperties loaded = FeatureProperties.LoadFile(file, null);
+
+            Assert.Equal("nx-basic", loaded.Code);
+            Assert.Equal("NX.cfg.xml", loaded.XmlFileName);
+            Assert.Equal(_dir, loaded.FullPath);
+            Assert.Equal("german", loaded.EnvironmentItemList[0].Value);
+            Assert.True(loaded.EnvironmentItemList[0].ChangeAllowed);
+            Assert.Equal(feature.RequiredFeatures, loaded.RequiredFeatures);
+            Assert.Null(FeatureProperties.LoadFile(File("broken.cfg.xml", "<Feature><name>"), null));
+        }
+
+        [Fact]
+        public void SettingsFile_SavedAndLoaded()
+        {
+            string file = File("settings.xml");
+            SettingsFile settings = SettingsFile.LoadFile(file);
+            Assert.Empty(settings.EnvList);
+            settings.EnvList.Add(new SettingsFile_Env { Name = "UGII_ROOT", Value = "/opt/nx", Active = true });
+            settings.Save();
+
+            SettingsFile loaded = SettingsFile.LoadFile(file);
+
+            Assert.Equal("UGII_ROOT", loaded.EnvList[0].Name);
+            Assert.Equal("/opt/nx", loaded.EnvList[0].Value);
+            Assert.True(loaded.EnvList[0].Active);
+        }
+
+        [Fact]
+        public void LoggerAndErrorFiles_SavedAndLoaded()
+        {
+            LoggerConfig logger = LoggerConfig.LoadFile(File("Common.cfg.xml"));
+            logger.ProductList.Add(new LoggerConfigProduct { Name = "UgsMaster", Level = System.Diagnostics.TraceLevel.Warning });
+            logger.Save();
+            Assert.Equal(System.Diagnostics.TraceLevel.Warning, LoggerConfig.LoadFile(File("Common.cfg.xml")).ProductList[0].Level);
+
+            ErrorMessages messages = ErrorMessages.LoadFile(File("errors.xml"));
+            messages.ErrorMessageList.Add(new ErrorMessage { ErrorId = 9, Message = "Part load error", Hint = "Check the path" });
+            messages.Save();
+            ErrorMessage message = ErrorMessages.LoadFile(File("errors.xml")).ErrorMessageList[0];
+            Assert.Equal(9, message.ErrorId);
+            Assert.Equal("Check the path", message.Hint);
+
+            ErrorLog log = ErrorLog.LoadFile(File("errorlog.xml", "<errorlog><tasks><task><mainpart>a.prt</mainpart><errorcount>1</errorcount></task></tasks></errorlog>"));
+            Assert.Equal("a.prt", log.ErrorTaskList[0].Mainpart);
+            Assert.Empty(ErrorLog.LoadFile(File("broken-log.xml", "<errorlog><tasks>")).ErrorTaskList);
+        }
+
+        [Fact]
+        public void Global_SaveCryptThenLoadCrypt_GivesTheSameRights()
+        {
+            Global rights = new Global();
+            rights.login = "DOMAIN\\user";
+            rights.GroupProfiles.Add("p1");
+            GlobalProfile profile = new GlobalProfile();
+            profile.Id = "p1";
+            profile.Name = "NX";
+            rights.Profiles.Add(profile);
+            string file = File("welnevik_globalsettings.cfg");
+
+            rights.SaveCrypt(file);
+
+            Assert.DoesNotContain("userrights", System.IO.File.ReadAllText(file));
+            Global loaded = Global.LoadCrypt(file);
+            Assert.Equal("DOMAIN\\user", loaded.login);
+            Assert.Equal("NX", loaded.Profiles[0].Name);
+            Assert.Equal(new[] { "p1" }, loaded.GroupProfiles);
+            Assert.Null(Global.LoadCrypt(File("missing.cfg")));
+        }
+
+        [Fact]
+        public void IpRange_InRangeOverlapAndAddressesKept()
+        {
+            CommonIPRange range = new CommonIPRange { Start = "10.1.0.0", End = "10.1.255.255" };
+
+            Assert.True(range.IpRangeObj.IsIpInRange(IPAddress.Parse("10.1.20.3")));
+            Assert.False(range.IpRangeObj.IsIpInRange(IPAddress.Parse("10.2.0.1")));
+
+            CommonIPRange other = new CommonIPRange { Start = "10.1.128.0", End = "10.3.0.0" };
+            CommonIPRange apart = new CommonIPRange { Start = "192.168.0.1", End = "192.168.0.20" };
+            Assert.True(range.IpRangeObj.IsRangeOverlap(other.IpRangeObj));
+            Assert.False(range.IpRangeObj.IsRangeOverlap(apart.IpRangeObj));
+            Assert.False(range.IpRangeObj.IsRangeOverlap(range.IpRangeObj));
+
+            range.EndAddress = new byte[] { 10, 1, 0, 255 };
+            Assert.False(range.IpRangeObj.IsIpInRange(IPAddress.Parse("10.1.20.3")));
+            Assert.Equal(new byte[] { 10, 1, 0, 0 }, range.StartAddress);
+            Assert.Equal("10.1.0.0 - 10.1.0.255", range.ToString());
+        }
+    }
+}
