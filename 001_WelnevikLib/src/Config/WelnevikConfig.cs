@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using log4net;
 using log4net.Appender;
@@ -133,7 +134,7 @@ namespace Welnevik.Lib.Config
                 {
                     using (FileStream stream = new FileStream(sessionDataFile, FileMode.Create))
                     {
-                        new BinaryFormatter().Serialize(stream, config);
+                        CreateFormatter().Serialize(stream, config);
                     }
                 }
                 catch (Exception ex)
@@ -153,7 +154,7 @@ namespace Welnevik.Lib.Config
                 {
                     using (FileStream stream = new FileStream(sessionDataFile, FileMode.Open, FileAccess.Read))
                     {
-                        config = (WelnevikConfig)new BinaryFormatter().Deserialize(stream);
+                        config = (WelnevikConfig)CreateFormatter().Deserialize(stream);
                     }
                 }
                 catch (Exception ex)
@@ -163,6 +164,32 @@ namespace Welnevik.Lib.Config
             }
 
             return config;
+        }
+
+        /// <summary>
+        /// The OS version is written as platform and version: Mono cannot serialise an
+        /// OperatingSystem itself.
+        /// </summary>
+        private static BinaryFormatter CreateFormatter()
+        {
+            SurrogateSelector selector = new SurrogateSelector();
+            selector.AddSurrogate(typeof(OperatingSystem), new StreamingContext(StreamingContextStates.All), new OperatingSystemSurrogate());
+            return new BinaryFormatter { SurrogateSelector = selector };
+        }
+
+        private class OperatingSystemSurrogate : ISerializationSurrogate
+        {
+            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+            {
+                OperatingSystem os = (OperatingSystem)obj;
+                info.AddValue("platform", os.Platform);
+                info.AddValue("version", os.Version);
+            }
+
+            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+            {
+                return new OperatingSystem((PlatformID)info.GetValue("platform", typeof(PlatformID)), (Version)info.GetValue("version", typeof(Version)));
+            }
         }
 
         /// <summary>
