@@ -6,6 +6,7 @@ using NXOpen.Assemblies;
 using NXOpen.BlockStyler;
 using NXOpen.UF;
 using NXOpen.Utilities;
+using Layer = NXOpen.Layer;
 
 using Welnevik.Lib.Xml;
 

@@ -3,6 +3,7 @@
 // the work part, and checks and deletes objects for the UF calls.
 using System;
 using System.Collections.Generic;
+using NXOpen.Assemblies;
 
 namespace NXOpen
 {

@@ -2,6 +2,7 @@
 // NXObject is an object of the in-memory part model and carries the properties that the UF calls
 // read and change (type, subtype, status, name, layer, colour, font, line width, blank status).
 using System.Collections.Generic;
+using NXOpen.Assemblies;
 
 namespace NXOpen
 {

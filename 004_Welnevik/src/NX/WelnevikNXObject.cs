@@ -200,7 +200,7 @@ namespace Welnevik.NX
         /// while withCsvHeader is true and then clears it, so a caller passing the same variable
         /// for many objects gets a single header line.
         /// </summary>
-        public void ReportNXObject(bool csvReport, ref bool withCsvHeader, string additionalText)
+        public void ReportNXObject(bool csvReport, ref bool withCsvHeader, string additionalText = "")
         {
             if (_log.IsDebugEnabled)
             {
