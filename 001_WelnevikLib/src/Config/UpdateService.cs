@@ -49,14 +49,9 @@ namespace Welnevik.Lib.Config
                 }
             }
 
-            var processlist = new List<Process>(Process.GetProcesses());
-            foreach (Process theprocess in processlist)
-            {
-                // Matches the process name case-insensitively. Any instance of the notifier sets
-                // NotifyActive.
-                if (String.Compare(theprocess.ProcessName, "welnevik_updateserviceV2Notify", true) == 0)
-                    this.NotifyActive = true;
-            }
+            // Matches the process name case-insensitively. Any instance of the notifier sets
+            // NotifyActive; a process that ends while the list is read is skipped.
+            this.NotifyActive = Process.GetProcessesByName("welnevik_updateserviceV2Notify").Length > 0;
         }
 
         /// <summary>
