@@ -17,11 +17,6 @@ namespace Welnevik
         #region *** variables  ***
         // Singleton
         private static INXDllWorker _worker = null;
-        /// <summary>
-        /// Created when the type is first touched, so the constructor (debug prompt, log file name)
-        /// runs before any hook body or resolve callback does.
-        /// </summary>
-        private static readonly NXDll _instance = new NXDll();
 
         // Unload Section
         private static int _unloadOptions = 3;
@@ -32,6 +27,11 @@ namespace Welnevik
         /// </summary>
         private static string _debugFileSearchLogFilename = "";
         private static string _executingFilename = "";
+        /// <summary>
+        /// Created when the type is first touched, so the constructor (debug prompt, log file name)
+        /// runs before any hook body or resolve callback does.
+        /// </summary>
+        private static readonly NXDll _instance = new NXDll();
         #endregion
 
         #region *** Constructor  ***

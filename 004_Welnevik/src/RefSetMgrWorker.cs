@@ -62,6 +62,7 @@ namespace Welnevik
             _log.InfoFormat("Start Welnevik.RefSetMgr");
             _log.Debug("--------------");
 
+            _substitution = "";
             if (args != null)
             {
                 foreach (string argvalue in args)
