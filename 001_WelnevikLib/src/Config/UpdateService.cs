@@ -53,9 +53,15 @@ namespace Welnevik.Lib.Config
             foreach (Process theprocess in processlist)
             {
                 // Matches the process name case-insensitively. Any instance of the notifier sets
-                // NotifyActive.
-                if (String.Compare(theprocess.ProcessName, "welnevik_updateserviceV2Notify", true) == 0)
-                    this.NotifyActive = true;
+                // NotifyActive. A process that has ended since the list was taken has no name.
+                try
+                {
+                    if (String.Compare(theprocess.ProcessName, "welnevik_updateserviceV2Notify", true) == 0)
+                        this.NotifyActive = true;
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
 
