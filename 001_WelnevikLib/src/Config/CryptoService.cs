@@ -27,10 +27,7 @@ namespace Welnevik.Lib.Config
 		/// </summary>
 		bool UpdateNecessary { get; }
 	}
-}
 
-namespace Welnevik.Lib.Config
-{
 	/// <summary>
 	/// Symmetric encryption (AES) of text into text: the result is Base64, so it can stand in XML
 	/// and in text files as it is. The portal server uses the same key and vector.
