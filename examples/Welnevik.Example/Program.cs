@@ -51,6 +51,7 @@ namespace Welnevik.Example
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
             ok.Click += OkClick;
+            cancel.Click += (sender, e) => Close();
             Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 32, Padding = new Padding(4) };
             buttons.Controls.Add(ok);
             buttons.Controls.Add(cancel);
