@@ -142,13 +142,14 @@ namespace Welnevik.Lib
             // Works only on an object from LoadFile or one with XmlFileName set.
             // "C:\logs\errors.xml" is split into "C:\logs" and "errors.xml" and rejoined here.
             if (!string.IsNullOrEmpty(XmlFileName))
-                Save(XmlPath + Path.DirectorySeparatorChar + XmlFileName);
+                Save(Path.Combine(XmlPath, XmlFileName));
             else
                 throw new System.ArgumentException("FileName is null or empty!");
         }
 
         /// <summary>
         /// saves the actual information in a diffrent file. THE LAST LOADED FILE WILL BE UNCHANGED!
+        /// A failure closes the file and is thrown to the caller.
         /// </summary>
         /// <param name="fileName">full name of the file (including path)</param>
         public void Save(string fileName)
@@ -166,6 +167,9 @@ namespace Welnevik.Lib
             }
             catch (System.Exception ex)
             {
+                if (fileStream != null)
+                    fileStream.Close();
+                throw;
             }
 
             if (fileStream != null)
@@ -297,13 +301,14 @@ namespace Welnevik.Lib
         public void Save()
         {
             if (!string.IsNullOrEmpty(XmlFileName))
-                Save(XmlPath + Path.DirectorySeparatorChar + XmlFileName);
+                Save(Path.Combine(XmlPath, XmlFileName));
             else
                 throw new System.ArgumentException("FileName is null or empty!");
         }
 
         /// <summary>
         /// saves the actual information in a diffrent file. THE LAST LOADED FILE WILL BE UNCHANGED!
+        /// A failure closes the file and is thrown to the caller.
         /// </summary>
         /// <param name="fileName">full name of the file (including path)</param>
         public void Save(string fileName)
@@ -320,6 +325,9 @@ namespace Welnevik.Lib
             }
             catch (System.Exception ex)
             {
+                if (fileStream != null)
+                    fileStream.Close();
+                throw;
             }
 
             if (fileStream != null)

@@ -243,13 +243,14 @@ namespace Welnevik.Lib
         {
             // Needs XmlFileName from LoadFile, otherwise it throws ArgumentException.
             if (!string.IsNullOrEmpty(XmlFileName))
-                Save(XmlPath + Path.DirectorySeparatorChar + XmlFileName);
+                Save(Path.Combine(XmlPath, XmlFileName));
             else
                 throw new System.ArgumentException("FileName is null or empty!");
         }
 
         /// <summary>
         /// saves the actual information in a diffrent file. THE LAST LOADED FILE WILL BE UNCHANGED!
+        /// A failure closes the file and is thrown to the caller.
         /// </summary>
         /// <param name="fileName">full name of the file (including path)</param>
         public void Save(string fileName)
@@ -267,6 +268,9 @@ namespace Welnevik.Lib
             }
             catch (System.Exception ex)
             {
+                if (fileStream != null)
+                    fileStream.Close();
+                throw;
             }
 
             if (fileStream != null)

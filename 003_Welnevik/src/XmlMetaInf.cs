@@ -79,7 +79,7 @@ namespace Welnevik
         {
             if (!string.IsNullOrEmpty(this.XmlFileName))
             {
-                Save(this.XmlPath + Path.DirectorySeparatorChar + this.XmlFileName);
+                Save(Path.Combine(this.XmlPath, this.XmlFileName));
             }
             else
             {
@@ -87,8 +87,8 @@ namespace Welnevik
             }
         }
         /// <summary>
-        /// FileMode.Create truncates an existing file; failures are swallowed, so the caller cannot
-        /// tell a write did not happen.
+        /// FileMode.Create truncates an existing file; a failure closes the file and is thrown to
+        /// the caller.
         /// </summary>
         public void Save(string fileName)
         {
@@ -102,7 +102,9 @@ namespace Welnevik
             }
             catch (System.Exception)
             {
-                ;
+                if (fileStream != null)
+                    fileStream.Close();
+                throw;
             }
 
             if (fileStream != null)

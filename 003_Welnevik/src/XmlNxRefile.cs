@@ -122,7 +122,7 @@ namespace Welnevik
         {
             if (!string.IsNullOrEmpty(this.XmlFileName))
             {
-                Save(this.XmlPath + Path.DirectorySeparatorChar + this.XmlFileName);
+                Save(Path.Combine(this.XmlPath, this.XmlFileName));
             }
             else
             {
@@ -130,7 +130,8 @@ namespace Welnevik
             }
         }
         /// <summary>
-        /// FileMode.Create overwrites the target; write errors are swallowed and never reported.
+        /// FileMode.Create overwrites the target; a write error closes the file and is thrown to the
+        /// caller.
         /// </summary>
         public void Save(string fileName)
         {
@@ -144,7 +145,9 @@ namespace Welnevik
             }
             catch (System.Exception)
             {
-                ;
+                if (fileStream != null)
+                    fileStream.Close();
+                throw;
             }
 
             if (fileStream != null)

@@ -133,6 +133,51 @@ namespace Welnevik.Tests
         }
 
         [Fact]
+        public void Save_IntoAMissingFolder_Throws()
+        {
+            string file = Path.Combine(_dir, "missing", "file.xml");
+
+            Assert.ThrowsAny<IOException>(() => new FeatureProperties().Save(file));
+            Assert.ThrowsAny<IOException>(() => new SessionUserSettings().Save(file));
+            Assert.ThrowsAny<IOException>(() => new SettingsFile().Save(file));
+            Assert.ThrowsAny<IOException>(() => new LoggerConfig().Save(file));
+            Assert.ThrowsAny<IOException>(() => new ErrorMessages().Save(file));
+            Assert.ThrowsAny<IOException>(() => new ErrorLog().Save(file));
+            Assert.ThrowsAny<IOException>(() => new Global().Save(file));
+        }
+
+        [Fact]
+        public void LoadedByBareName_SaveWritesInTheWorkingDirectory()
+        {
+            new FeatureProperties().Save(File("bare-feature.cfg.xml"));
+            new Global().Save(File("bare-global.xml"));
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _dir;
+            try
+            {
+                FeatureProperties feature = FeatureProperties.LoadFile("bare-feature.cfg.xml", null);
+                Global global = Global.LoadFile("bare-global.xml");
+                System.IO.File.Delete(File("bare-feature.cfg.xml"));
+                System.IO.File.Delete(File("bare-global.xml"));
+
+                feature.Save();
+                global.Save();
+                SessionUserSettings.LoadFile("bare-user.xml").Save();
+                SettingsFile.LoadFile("bare-settings.xml").Save();
+                LoggerConfig.LoadFile("bare-logger.xml").Save();
+                ErrorMessages.LoadFile("bare-messages.xml").Save();
+                ErrorLog.LoadFile("bare-log.xml").Save();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+            }
+
+            foreach (string name in new[] { "bare-feature.cfg.xml", "bare-global.xml", "bare-user.xml", "bare-settings.xml", "bare-logger.xml", "bare-messages.xml", "bare-log.xml" })
+                Assert.True(System.IO.File.Exists(File(name)), name);
+        }
+
+        [Fact]
         public void Global_SaveCryptThenLoadCrypt_GivesTheSameRights()
         {
             Global rights = new Global();

@@ -44,6 +44,44 @@ namespace Welnevik.Tests
         }
 
         [Fact]
+        public void Save_IntoAMissingFolder_Throws()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "welnevik-tests-" + Guid.NewGuid().ToString("N"), "file.xml");
+
+            Assert.ThrowsAny<IOException>(() => XmlNxRefile.LoadFile(Data("Welnevik.NxRefile.xml")).Save(file));
+            Assert.ThrowsAny<IOException>(() => XmlMetaInf.LoadFile(Data("plm_metainf-sap.xml")).Save(file));
+        }
+
+        [Fact]
+        public void LoadedByBareName_SaveWritesInTheWorkingDirectory()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "welnevik-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(Data("Welnevik.NxRefile.xml"), Path.Combine(dir, "Welnevik.NxRefile.xml"));
+            File.Copy(Data("plm_metainf-sap.xml"), Path.Combine(dir, "plm_metainf-sap.xml"));
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                XmlNxRefile refile = XmlNxRefile.LoadFile("Welnevik.NxRefile.xml");
+                XmlMetaInf meta = XmlMetaInf.LoadFile("plm_metainf-sap.xml");
+                File.Delete("Welnevik.NxRefile.xml");
+                File.Delete("plm_metainf-sap.xml");
+
+                refile.Save();
+                meta.Save();
+
+                Assert.True(File.Exists(Path.Combine(dir, "Welnevik.NxRefile.xml")));
+                Assert.True(File.Exists(Path.Combine(dir, "plm_metainf-sap.xml")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void LoadFile_OtherRootOrMissingFile_IsNull()
         {
             Assert.Null(XmlNxRefile.LoadFile(Data("plm_metainf-sap.xml")));

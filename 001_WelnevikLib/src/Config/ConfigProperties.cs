@@ -365,7 +365,7 @@ namespace Welnevik.Lib.Config
                 if (!Directory.Exists(FullPath)) Directory.CreateDirectory(FullPath);
 
                 // Creates the default custom subfolders "application", "startup" and "udo" under
-                // custom\0000. Any failure here or in Save is swallowed silently.
+                // custom\0000. A failure here or in Save is thrown to the caller.
                 dir = FullPath + Path.DirectorySeparatorChar + "custom" + Path.DirectorySeparatorChar + "0000" + Path.DirectorySeparatorChar + "application";
                 if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
                 dir = FullPath + Path.DirectorySeparatorChar + "custom" + Path.DirectorySeparatorChar + "0000" + Path.DirectorySeparatorChar + "startup";
@@ -379,7 +379,7 @@ namespace Welnevik.Lib.Config
             }
             catch (Exception)
             {
-                //do nothing special here
+                throw;
             }
 
             if (fstream != null) fstream.Close();
@@ -391,7 +391,7 @@ namespace Welnevik.Lib.Config
             // Saving without an explicit name needs XmlFileName, which is set by LoadFile or
             // Create.
             if (!(string.IsNullOrEmpty(this.XmlFileName)))
-                Save(this.FullPath + Path.DirectorySeparatorChar + this.XmlFileName);
+                Save(Path.Combine(this.FullPath, this.XmlFileName));
             else
                 throw new System.ArgumentException("FileName is null or empty!");
         }
@@ -403,14 +403,16 @@ namespace Welnevik.Lib.Config
 
             try
             {
-                // FileMode.Create truncates an existing file before writing. Serialization errors
-                // are swallowed and can leave a partial file.
+                // FileMode.Create truncates an existing file before writing. A failure closes the
+                // file and is thrown to the caller.
                 fstream = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
                 xs.Serialize(fstream, this);
             }
             catch (Exception)
             {
-                //do nothing special here
+                if (fstream != null)
+                    fstream.Close();
+                throw;
             }
             if (fstream != null)
             {

@@ -160,7 +160,7 @@ namespace Welnevik.Lib.Config
         public void Save()
         {
             if (!(string.IsNullOrEmpty(this.XmlFileName)))
-                Save(this.XmlPath + Path.DirectorySeparatorChar + this.XmlFileName);
+                Save(Path.Combine(this.XmlPath, this.XmlFileName));
             else
                 throw new System.ArgumentException("FileName is null or empty!");
         }
@@ -172,14 +172,15 @@ namespace Welnevik.Lib.Config
 
             try
             {
-                // Overwrites the file. Errors are swallowed, so a failed save is not reported to
-                // the caller.
+                // Overwrites the file. A failed save closes the file and is thrown to the caller.
                 fstream = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
                 xs.Serialize(fstream, this);
             }
             catch (Exception)
             {
-                //do nothing special here
+                if (fstream != null)
+                    fstream.Close();
+                throw;
             }
             if (fstream != null)
             {

@@ -159,14 +159,14 @@ namespace Welnevik.Lib.Config
 		public void Save()
 		{
 			if (!string.IsNullOrEmpty(XmlFileName))
-				Save(XmlPath + Path.DirectorySeparatorChar + XmlFileName);
+				Save(Path.Combine(XmlPath, XmlFileName));
 			else
 				throw new ArgumentException("FileName is null or empty!");
 		}
 
 		/// <summary>
-		/// FileMode.Create truncates an existing file first. Any exception is caught and dropped,
-		/// so the caller gets no signal and the file may be left empty or partial.
+		/// FileMode.Create truncates an existing file first. A failure closes the file and is
+		/// thrown to the caller.
 		/// </summary>
 		public void Save(string fileName)
 		{
@@ -180,7 +180,9 @@ namespace Welnevik.Lib.Config
 			}
 			catch (Exception)
 			{
-
+				if (fs != null)
+					fs.Close();
+				throw;
 			}
 
 			if (fs != null)

@@ -100,13 +100,13 @@ namespace Welnevik.Lib.Config
         public void Save()
         {
             if (!string.IsNullOrEmpty(XmlFileName))
-                Save(this.XmlPath + Path.DirectorySeparatorChar + this.XmlFileName);
+                Save(Path.Combine(this.XmlPath, this.XmlFileName));
             else
                 throw new ArgumentException("FileName is null or empty!");
         }
         /// <summary>
-        /// FileMode.Create truncates an existing file, and any serialization error is swallowed, so
-        /// a failed write can leave the file empty or partial.
+        /// FileMode.Create truncates an existing file; a failed write closes the file and is thrown
+        /// to the caller.
         /// </summary>
         public void Save(string fileName)
         {
@@ -121,6 +121,9 @@ namespace Welnevik.Lib.Config
             }
             catch (Exception)
             {
+                if (objStreamWriter != null)
+                    objStreamWriter.Close();
+                throw;
             }
 
             if (objStreamWriter != null)
