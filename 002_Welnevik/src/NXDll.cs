@@ -107,8 +107,9 @@ namespace Welnevik
             try
             {
                 System.AppDomain aD = System.AppDomain.CurrentDomain;
-                // Added on every call, and StartupDoIt adds it too, so after both calls the
-                // handler is attached twice and a failed lookup is searched and logged twice.
+                // Removed first here and in StartupDoIt, so repeated calls keep the handler
+                // attached once.
+                aD.AssemblyResolve -= new ResolveEventHandler(MyResolveEventHandler);
                 aD.AssemblyResolve += new ResolveEventHandler(MyResolveEventHandler);
 
                 // The worker is created only after the handler is attached, so the libraries
@@ -120,7 +121,9 @@ namespace Welnevik
                 }
             }
             catch (Exception)
-            {                
+            {
+                // Passed on to Main, which traces it.
+                throw;
             }
         }
         #endregion
@@ -131,6 +134,7 @@ namespace Welnevik
             try
             {
                 System.AppDomain aD = System.AppDomain.CurrentDomain;
+                aD.AssemblyResolve -= new ResolveEventHandler(MyResolveEventHandler);
                 aD.AssemblyResolve += new ResolveEventHandler(MyResolveEventHandler);
 
                 SetWorker();

@@ -22,7 +22,7 @@ namespace Welnevik
 
         /// <summary>
         /// Applies one special layer action to the current work part: optionally set the work
-        /// layer, then hide, then show. Always returns 0; failures are only logged.
+        /// layer, then hide, then show. Returns 0, or -4 when it failed; failures are logged.
         /// </summary>
         public int Special(
             List<int> show,
@@ -116,8 +116,9 @@ namespace Welnevik
             }
             catch (System.Exception ex)
             {
-                // Any NX error is logged and swallowed, so earlier state changes stay applied.
+                // Any NX error is logged and -4 returned; earlier state changes stay applied.
                 _log.Fatal("Special", ex);
+                result = -4;
             }
 
             return result;

@@ -119,7 +119,9 @@ namespace Welnevik
                 // Subscribe to AssemblyResolve so NX can resolve our assemblies.
                 AppDomain domain = AppDomain.CurrentDomain;
                 // Must be attached before SetWorker: creating the worker can require referenced
-                // assemblies that normal probing cannot find. Each call adds another subscription.
+                // assemblies that normal probing cannot find. Removed first, so repeated calls keep
+                // a single subscription.
+                domain.AssemblyResolve -= new ResolveEventHandler(MyResolveEventHandler);
                 domain.AssemblyResolve += new ResolveEventHandler(MyResolveEventHandler);
 
                 SetWorker();
@@ -130,6 +132,8 @@ namespace Welnevik
             }
             catch (Exception)
             {
+                // Passed on to Main, which traces it.
+                throw;
             }
         }
 
@@ -139,8 +143,9 @@ namespace Welnevik
             {
                 // Subscribe to AssemblyResolve so NX can resolve our assemblies.
                 AppDomain domain = AppDomain.CurrentDomain;
-                // Same ordering as in DoIt; a library started through Startup and then run through
-                // Main ends up with the handler attached twice.
+                // Same ordering as in DoIt; the handler stays attached once when the library is
+                // started through Startup and then run through Main.
+                domain.AssemblyResolve -= new ResolveEventHandler(MyResolveEventHandler);
                 domain.AssemblyResolve += new ResolveEventHandler(MyResolveEventHandler);
 
                 SetWorker();

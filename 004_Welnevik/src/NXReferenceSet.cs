@@ -113,14 +113,14 @@ namespace Welnevik
                     _log.DebugFormat("           {0}/{1}/{2}", _nxMatrix[6], _nxMatrix[7], _nxMatrix[8]);
                     _log.DebugFormat("   Origin: {0}/{1}/{2}", _nxOrigin[0], _nxOrigin[1], _nxOrigin[2]);
 
-                    // The builder is never reset, so each member line also repeats all earlier
-                    // members' text.
+                    // The builder is reused for each member, so it is cleared before each line.
                     StringBuilder sb = new StringBuilder("");
                     string membername = "";
                     int membertype = 0;
                     int membersubtype = 0;
                     foreach (Tag tag in _nxMembers)
                     {
+                        sb.Length = 0;
                         try
                         {
                             _nxBasic.UFSession.Obj.AskName(tag, out membername);

@@ -64,6 +64,7 @@ namespace Welnevik
             catch (Exception ex)
             {
                 _log.DebugFormat(" Exception: " + ex.Message);
+                throw;
             }
 
             return refsets;
@@ -153,10 +154,10 @@ namespace Welnevik
                 NXReferenceSet refset = GetReferenceSet(tag);
                 if (refset != null)
                 {
-                    // Removed from the list before the NX delete; if DeleteObject throws, the list
-                    // and the part no longer agree.
-                    _refsets.Remove(refset);
+                    // Removed from the list only after the NX delete, so a failed delete keeps the
+                    // list and the part in step.
                     _nxBasic.UFSession.Obj.DeleteObject(refset.Tag);
+                    _refsets.Remove(refset);
                     deleted = true;
                 }
             }

@@ -85,104 +85,110 @@ namespace Welnevik
             Component workComp = _nxBasic.Session.Parts.WorkComponent;
             Part displayPart = _nxBasic.Session.Parts.Display;
             
-            if (workPart == null)
+            try
             {
-                System.Windows.Forms.MessageBox.Show("Please open a Part.", "Information",
-                    System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk,
-                    System.Windows.Forms.MessageBoxDefaultButton.Button1);
-            }
-            else
-            {
-                // Display updates are switched off for the whole run and switched on again only at
-                // the end of Run. An exception thrown between the two leaves the display off.
-                _nxBasic.UFSession.Disp.SetDisplay(0);
-
-                if (_debugWELNEVIK)
+                if (workPart == null)
                 {
-                    _log.DebugFormat("WorkPart: {0} (TAG: {1})", workPart.Name, workPart.Tag.ToString());
-                    _log.DebugFormat("DisplayPart: {0} (TAG: {1})", displayPart.Name, displayPart.Tag.ToString());
-                    _log.DebugFormat("  Full: {0}", workPart.FullPath);
-                }
-
-                // GetChildren returns an array, and GetLength(0) is its element count. With no
-                // work component the count is zero and the warning below is skipped.
-                int compChilds = workComp == null ? 0 : workComp.GetChildren().GetLength(0);
-               
-                if (workPart != displayPart && compChilds > 0)
-                {
-                    System.Windows.Forms.MessageBox.Show("Warning! Please change the Workpart to Displaypart or Set the ReferenceSet of the Workpart to \"Entire Part\".", "Warning",
-                        System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning,
+                    System.Windows.Forms.MessageBox.Show("Please open a Part.", "Information",
+                        System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk,
                         System.Windows.Forms.MessageBoxDefaultButton.Button1);
-
-                    if (_debugWELNEVIK)
-                    {
-                        // workComp cannot be null here, because compChilds is above zero only when
-                        // a work component exists.
-                        _log.DebugFormat("WorkComponent: Tag:{0} Name:{1}({2}) RefSet:{3} Childrens:{4}",
-                            workComp.Tag, workComp.Name, workComp.DisplayName, workComp.ReferenceSet, compChilds);
-                        ShowTree(workComp, 1);
-                    }
-                }
-
-                // 1. Query ReferenceSets
-                NXReferenceSets nxReferenceSets = new NXReferenceSets(_nxBasic, workPart);
-
-                // The checking and processing steps are skipped only when every definition is in
-                // Create mode and its set already exists. Any other mode, or one missing set,
-                // triggers a full run.
-                bool process = false;
-                foreach (XmlRefSet refSet in _xmlConfig.RefSetDefs)
-                {
-                    // The mode depends on the substitution argument, so the same rule file can
-                    // behave differently per call.
-                    XmlRefSetMode.RefSetMode mode = refSet.GetMode(_substitution);
-                    if (mode != XmlRefSetMode.RefSetMode.Create || !nxReferenceSets.IsReferencecSetExist(refSet.Name))
-                    {
-                        process = true;
-                        break;
-                    }
-                }
-                if (process)
-                {
-                    // 2. Check Objecs
-                    Dictionary<XmlRefSetRule, List<WelnevikNXObject>> refsetMembers = new Dictionary<XmlRefSetRule, List<WelnevikNXObject>>();
-                    // Collects the matching objects per rule first. ProcessObjects only reads this
-                    // dictionary, so a rule with no match simply has no key.
-                    CheckObjects(_xmlConfig, workPart, refsetMembers);
-
-                    if (_debugWELNEVIK)
-                    {
-                        DateTime end = DateTime.Now;
-                        TimeSpan diff = end - start;
-                        _log.Debug("   * Time: " + diff.TotalSeconds + "s");
-                    }
-
-                    // 3. Process Objects
-                    ProcessObjects(_xmlConfig, nxReferenceSets, refsetMembers);
-
-                    if (_debugWELNEVIK)
-                    {
-                        foreach (NXReferenceSet refSet in nxReferenceSets.ReferenceSets)
-                        {
-                            refSet.ReportReferenceSet();
-                        }
-                    }
                 }
                 else
                 {
-                    _log.Info("Nothing to do, all referencsets all ready exist!");
+                    // Display updates are switched off for the whole run and switched on again in the
+                    // finally at the end of Run, also when an exception is thrown in between.
+                    _nxBasic.UFSession.Disp.SetDisplay(0);
+
+                    if (_debugWELNEVIK)
+                    {
+                        _log.DebugFormat("WorkPart: {0} (TAG: {1})", workPart.Name, workPart.Tag.ToString());
+                        _log.DebugFormat("DisplayPart: {0} (TAG: {1})", displayPart.Name, displayPart.Tag.ToString());
+                        _log.DebugFormat("  Full: {0}", workPart.FullPath);
+                    }
+
+                    // GetChildren returns an array, and GetLength(0) is its element count. With no
+                    // work component the count is zero and the warning below is skipped.
+                    int compChilds = workComp == null ? 0 : workComp.GetChildren().GetLength(0);
+               
+                    if (workPart != displayPart && compChilds > 0)
+                    {
+                        System.Windows.Forms.MessageBox.Show("Warning! Please change the Workpart to Displaypart or Set the ReferenceSet of the Workpart to \"Entire Part\".", "Warning",
+                            System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning,
+                            System.Windows.Forms.MessageBoxDefaultButton.Button1);
+
+                        if (_debugWELNEVIK)
+                        {
+                            // workComp cannot be null here, because compChilds is above zero only when
+                            // a work component exists.
+                            _log.DebugFormat("WorkComponent: Tag:{0} Name:{1}({2}) RefSet:{3} Childrens:{4}",
+                                workComp.Tag, workComp.Name, workComp.DisplayName, workComp.ReferenceSet, compChilds);
+                            ShowTree(workComp, 1);
+                        }
+                    }
+
+                    // 1. Query ReferenceSets
+                    NXReferenceSets nxReferenceSets = new NXReferenceSets(_nxBasic, workPart);
+
+                    // The checking and processing steps are skipped only when every definition is in
+                    // Create mode and its set already exists. Any other mode, or one missing set,
+                    // triggers a full run.
+                    bool process = false;
+                    foreach (XmlRefSet refSet in _xmlConfig.RefSetDefs)
+                    {
+                        // The mode depends on the substitution argument, so the same rule file can
+                        // behave differently per call.
+                        XmlRefSetMode.RefSetMode mode = refSet.GetMode(_substitution);
+                        if (mode != XmlRefSetMode.RefSetMode.Create || !nxReferenceSets.IsReferencecSetExist(refSet.Name))
+                        {
+                            process = true;
+                            break;
+                        }
+                    }
+                    if (process)
+                    {
+                        // 2. Check Objecs
+                        Dictionary<XmlRefSetRule, List<WelnevikNXObject>> refsetMembers = new Dictionary<XmlRefSetRule, List<WelnevikNXObject>>();
+                        // Collects the matching objects per rule first. ProcessObjects only reads this
+                        // dictionary, so a rule with no match simply has no key.
+                        CheckObjects(_xmlConfig, workPart, refsetMembers);
+
+                        if (_debugWELNEVIK)
+                        {
+                            DateTime end = DateTime.Now;
+                            TimeSpan diff = end - start;
+                            _log.Debug("   * Time: " + diff.TotalSeconds + "s");
+                        }
+
+                        // 3. Process Objects
+                        ProcessObjects(_xmlConfig, nxReferenceSets, refsetMembers);
+
+                        if (_debugWELNEVIK)
+                        {
+                            foreach (NXReferenceSet refSet in nxReferenceSets.ReferenceSets)
+                            {
+                                refSet.ReportReferenceSet();
+                            }
+                        }
+                    }
+                    else
+                    {
+                        _log.Info("Nothing to do, all referencsets all ready exist!");
+                    }
+
                 }
+                DateTime termination = DateTime.Now;
+                TimeSpan diffTotal = termination - start;
+                _log.Info("End Welnevik.RefSetMgr (Time: " + diffTotal.TotalSeconds + "s)");
+                _log.Debug("--------------------------------------------------------");
 
+                _nxBasic.UFSession.Disp.RegenerateDisplay();
             }
-            DateTime termination = DateTime.Now;
-            TimeSpan diffTotal = termination - start;
-            _log.Info("End Welnevik.RefSetMgr (Time: " + diffTotal.TotalSeconds + "s)");
-            _log.Debug("--------------------------------------------------------");
-
-            _nxBasic.UFSession.Disp.RegenerateDisplay();
-            // Runs even when no part was open. SetDisplay(1) undoes the SetDisplay(0) issued
-            // above.
-            _nxBasic.UFSession.Disp.SetDisplay(1);
+            finally
+            {
+                // Runs even when no part was open or the run failed. SetDisplay(1) undoes the
+                // SetDisplay(0) issued above.
+                _nxBasic.UFSession.Disp.SetDisplay(1);
+            }
         }
 
         /// <summary>
@@ -224,19 +230,20 @@ namespace Welnevik
 
         /// <summary>
         /// Builds or updates every defined reference set from the collected members. Any exception
-        /// ends the whole pass and is only logged; success reflects the last SetNXNewMembers call.
+        /// ends the whole pass and is logged; the components' original reference sets are put back
+        /// in either case. success is false after an exception, else it reflects the last
+        /// SetNXNewMembers call.
         /// </summary>
         private bool ProcessObjects(XmlRefSetMgr _xmlConfig, NXReferenceSets _nxReferenceSets, Dictionary<XmlRefSetRule, List<WelnevikNXObject>> _refsetMembers)
         {
             bool success = true;
             if (_debugWELNEVIK) _log.Debug("Process Objects");
+            // Holds the reference set each instance's part occurrence had before it was first
+            // touched, so it can be restored after all sets are done, also after an exception.
+            // Only the first sighting is stored, so later rules cannot overwrite the original.
+            Dictionary<WelnevikNXObject, String> occFoundRefset = new Dictionary<WelnevikNXObject, string>();
             try
             {
-                // Holds the reference set each instance's part occurrence had before it was first
-                // touched, so it can be restored after all sets are done. Only the first sighting
-                // is stored, so later rules cannot overwrite the original.
-                Dictionary<WelnevikNXObject, String> occFoundRefset = new Dictionary<WelnevikNXObject, string>();
-
                 // process all refSets
                 foreach (XmlRefSet refSetDef in _xmlConfig.RefSetDefs)
                 {
@@ -411,7 +418,14 @@ namespace Welnevik
                         success = refSet.SetNXNewMembers();
                     }
                 }
-
+            }
+            catch (Exception ex)
+            {
+                _log.Fatal(" Exception: " + ex.Message, ex);
+                success = false;
+            }
+            finally
+            {
                 // We have found occurences over prototypes, set the refset back to original ...
                 foreach (KeyValuePair<WelnevikNXObject, string> kvp in occFoundRefset)
                 {
@@ -422,10 +436,6 @@ namespace Welnevik
                         partoccOfPrototype.CurrentReferenceSet = kvp.Value;
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                _log.Fatal(" Exception: " + ex.Message, ex);
             }
 
             return success;

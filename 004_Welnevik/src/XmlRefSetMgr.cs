@@ -100,15 +100,15 @@ namespace Welnevik
             if (!String.IsNullOrEmpty(XmlFileName))
             {
                 // Writes back to the same file it was loaded from.
-                this.Save(XmlPath + System.IO.Path.DirectorySeparatorChar + XmlFileName);
+                this.Save(System.IO.Path.Combine(XmlPath, XmlFileName));
             }
             else
                 throw new ArgumentException("FileName is null or empty!");
         }
 
         /// <summary>
-        /// FileMode.Create overwrites an existing file. Serialization errors are swallowed, so the
-        /// call cannot report a failed save.
+        /// FileMode.Create overwrites an existing file. Errors are passed on to the caller after the
+        /// stream is closed.
         /// </summary>
         public void Save(String fileName)
         {
@@ -121,6 +121,9 @@ namespace Welnevik
             }
             catch (Exception)
             {
+                if (stream != null)
+                    stream.Close();
+                throw;
             }
             if (stream != null)
             {

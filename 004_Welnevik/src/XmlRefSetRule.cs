@@ -36,13 +36,13 @@ namespace Welnevik
         public List<string> Layers { get; set; }
 
         /// <summary>
-        /// Returns true only when Layers is null. Because the constructor sets an empty list, an
-        /// omitted Layers element matches no layer unless the serializer replaces it with null.
+        /// Returns true when Layers is null or empty, so an omitted Layers element means no
+        /// restriction; otherwise only for a listed layer.
         /// </summary>
         public bool CheckLayer(int value)
         {
             bool retVal = false;
-            if (this.Layers == null)
+            if (this.Layers == null || this.Layers.Count == 0)
                 retVal = true;
             else
             {

@@ -224,6 +224,17 @@ namespace Welnevik.Tests
             Assert.Equal(new[] { "LNG_WELNEVIK_BASE_0276", "LNG_WELNEVIK_BASE_0276", "LNG_WELNEVIK_BASE_0276" }, boxes);
         }
 
+        [Fact]
+        public void LayerCalls_WithoutNXBasic_ReturnTheFailure()
+        {
+            _module.Start();
+            PartFile.OpenXml(LayerPart);
+
+            Assert.Equal(-4, new SetLayer(null).Language("0407", false));
+            Assert.Equal(-4, new SetLayer(null).Worklayer(new List<int> { 5 }));
+            Assert.Equal(-4, new SetLayerSpecial(null).Special(null, new List<int> { 10 }, 5, XmlNXStartupSetLayerSpecial.WorklayerMode.Set));
+        }
+
         private string StartupFile(string items)
         {
             string file = Path.Combine(_module.Root, "NxStartup.xml");

@@ -175,7 +175,8 @@ namespace Welnevik.Tests
             {
                 File.WriteAllText(rules, "<RefSetMgr><RefSetDefs>" + set("GROUPS", "<Type>15</Type><Name>*ribs</Name>")
                     + set("VALID", "<Type>68</Type><ValidCompRefsetList><ValidRefset>BODY</ValidRefset></ValidCompRefsetList>")
-                    + set("FILTERED", "<Type>68</Type><FilterCompRefsetList><FilterRefset>BODY</FilterRefset></FilterCompRefsetList>") + "</RefSetDefs></RefSetMgr>");
+                    + set("FILTERED", "<Type>68</Type><FilterCompRefsetList><FilterRefset>BODY</FilterRefset></FilterCompRefsetList>")
+                    + set("ANYLAYER", "<Type>70</Type><Color>-1</Color><LineWidth>-1</LineWidth><Font>-1</Font><BlankStatus>-1</BlankStatus>") + "</RefSetDefs></RefSetMgr>");
                 NewWorker();
                 XElement part = Run("<Part name='ASSY'><Solid id='s1' blank='1'/><Object id='l1' type='3'/><Solid id='s2'/>"
                     + "<Group id='g1' name='Ribs'><Member ref='s1'/><Member ref='l1'/></Group><Group id='g2' name='OTHER'><Member ref='s2'/></Group>"
@@ -185,11 +186,38 @@ namespace Welnevik.Tests
                 Assert.Equal("new: s1 l1", Members(part, "GROUPS"));
                 Assert.Equal("new: c1", Members(part, "VALID"));
                 Assert.Equal("new: c2", Members(part, "FILTERED"));
+                // Without a Layers element the rule takes every layer.
+                Assert.Equal("new: s1 s2", Members(part, "ANYLAYER"));
             }
             finally
             {
                 File.WriteAllText(rules, shipped);
                 NewWorker();
+            }
+        }
+
+        [Fact]
+        public void RuleFile_SavedIntoTheFileItCameFrom_AndAFailedSaveThrows()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "refsetmgr-" + Guid.NewGuid().ToString("N"));
+            string name = "RefSetMgr-" + Guid.NewGuid().ToString("N") + ".cfg.xml";
+            string current = Environment.CurrentDirectory;
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.WriteAllText(Path.Combine(dir, name), "<RefSetMgr><Version>1.0</Version></RefSetMgr>");
+                Environment.CurrentDirectory = dir;
+                XmlRefSetMgr config = XmlRefSetMgr.LoadFile(name);
+                config.Version = "2.0";
+                config.Save();
+                Assert.Equal("2.0", XmlRefSetMgr.LoadFile(Path.Combine(dir, name)).Version);
+
+                Assert.ThrowsAny<Exception>(() => config.Save(Path.Combine(dir, "missing", name)));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+                Directory.Delete(dir, true);
             }
         }
 

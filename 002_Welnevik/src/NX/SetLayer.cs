@@ -80,12 +80,12 @@ namespace Welnevik.NX
         /// </summary>
         /// <returns> 
         ///  0 = Kein Fehler
-        /// -4 = Fehler Aufruf. Scriptparameter
+        /// -4 = Fehler Aufruf. Scriptparameter, oder ein Fehler beim Setzen (z.B. ohne nxBasic
+        ///      oder ein nicht numerischer Layer in der Konfiguration)
         /// </returns>
         public int Language(string langLCode, bool set2Work)
         {
-            // Stays 0 when an exception is caught; the exception is only logged, so callers cannot
-            // tell a failure from success.
+            // Set to -4 when an exception is caught, so callers can tell a failure from success.
             int err = 0;
             try
             {
@@ -96,7 +96,7 @@ namespace Welnevik.NX
 
 
 				// Throws a NullReferenceException when the helper was built without nxBasic; the
-				// catch below logs it and 0 is returned.
+				// catch below logs it and -4 is returned.
 				Part workPart = _nxBasic.Session.Parts.Work; 
 				if (workPart == null)
 				{
@@ -136,7 +136,7 @@ namespace Welnevik.NX
 			            LayerManager setLayer = workPart.Layers;
 						
 			            // Layer numbers are stored as strings and parsed culture-invariantly; a
-			            // non-numeric entry throws and ends the whole run in the catch.
+			            // non-numeric entry throws and ends the whole run in the catch with -4.
 			            commonLayer = int.Parse(_config.Common.Languages.Invariant.Layer, CultureInfo.InvariantCulture);
 			            // With no valid work layer the common layer becomes the work layer;
 			            // otherwise it is only made selectable, unless it already is the work
@@ -195,6 +195,7 @@ namespace Welnevik.NX
             catch (Exception ex)
             {
                 _log.Fatal("SetLayer", ex);
+                err = -4;
             }
 
             return err;
@@ -204,6 +205,7 @@ namespace Welnevik.NX
 		/// Worklayer auswählen um mit diesem zu arbeituen.
 		/// </summary>
 	    /// <param name="layer">Layerlist. Wenn eine Layer in der liste, dann wird dieser Layer als WorkLayer gesetzt Zero = OFF</param>
+		/// <returns>0 = Kein Fehler, -4 = Fehler beim Setzen (z.B. ohne nxBasic)</returns>
 		public int Worklayer(List<int> layer)
 		{
 			int err = 0;
@@ -353,6 +355,7 @@ namespace Welnevik.NX
 			catch (Exception ex)
 			{
 				_log.Fatal("Worklayer", ex);
+				err = -4;
 			}
 			return err;
 		}

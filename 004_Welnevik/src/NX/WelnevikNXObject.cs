@@ -331,7 +331,6 @@ namespace Welnevik.NX
                     sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0,-14};", sPartOccOfInstC);
                     sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0,-16};", sIsLinkedFeatureC);
                     sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0};", additionalText);
-                    sb.Append(additionalText);
                     _log.Debug(sb.ToString());
                 }
             }
@@ -630,7 +629,7 @@ namespace Welnevik.NX
                             {
                                 string sRefsetReplace = "";
 
-                                if (!String.IsNullOrEmpty(newRefsetName))
+                                if (!String.IsNullOrEmpty(newRefsetName) || rule.ReplaceUseList)
                                 {
                                     NXReferenceSets wpReferenceSets = new NXReferenceSets(_nxBasic, compPart);
                                     if (wpReferenceSets.IsReferencecSetExist(newRefsetName))
