@@ -42,6 +42,13 @@ namespace System.ServiceProcess
         public string DisplayName { get; private set; }
         public ServiceControllerStatus Status { get; private set; }
 
+        /// <summary>
+        /// Releases the service manager handle; the stand-in holds none.
+        /// </summary>
+        public void Close()
+        {
+        }
+
         public static ServiceController[] GetServices()
         {
             List<ServiceController> services = new List<ServiceController>();

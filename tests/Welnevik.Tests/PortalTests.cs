@@ -1,11 +1,15 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Microsoft.Win32;
 using Welnevik.Lib;
 using Welnevik.Lib.Config;
@@ -225,6 +229,74 @@ namespace Welnevik.Tests
             Assert.Contains("ShowEveryTime=1/True", CloseDialog<NewsPopup>(() => popup.ShowDialog()).Item1);
             Assert.Equal("NEWS", CloseDialog<NewsPopup>(() => popup.ShowDialog()).Item1);
             Assert.Equal(new[] { 1, 2, 3, 4, 5 }, config.Session.NewsIds);
+        }
+
+        [Fact]
+        public void RightsRequest_InventoryInUtcAndEscaped_ChunkedAnswerRead()
+        {
+            // A relay in front of the stand-in keeps the inventory and answers chunked.
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int relayPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            HttpListener relay = new HttpListener();
+            relay.Prefixes.Add("http://localhost:" + relayPort + "/");
+            relay.Start();
+            string inventory = null;
+            new Thread(() =>
+            {
+                try
+                {
+                    HttpListenerContext context = relay.GetContext();
+                    string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    inventory = CryptoService.DecryptString(Regex.Match(body, "<data>(.*?)</data>", RegexOptions.Singleline).Groups[1].Value.Trim());
+                    byte[] answer = new WebClient().UploadData(_server.Url + "portal/request.php", Encoding.UTF8.GetBytes(body));
+                    context.Response.SendChunked = true;
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                }
+                catch (Exception)
+                {
+                    // Closed before a request came: the test fails on the inventory.
+                }
+            }) { IsBackground = true }.Start();
+            string common = Path.Combine(_module.ModuleFolder, "Common.cfg.xml");
+            File.WriteAllText(common, File.ReadAllText(common).Replace(_port + "/portal/request.php", relayPort + "/portal/request.php"));
+            Registry.SetValue(@"HKEY_LOCAL_MACHINE\Hardware\DESCRIPTION\System\BIOS", "SystemManufacturer", "Smith & Sons <EU>");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Kolkata");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                WelnevikConfig config = _module.Start();
+
+                XmlDocument sent = new XmlDocument();
+                sent.LoadXml(inventory);
+                Assert.Equal("Smith & Sons <EU>", sent.SelectSingleNode("/nxdata/sm").InnerText);
+                DateTime date = DateTime.ParseExact(sent.SelectSingleNode("/nxdata/date").InnerText, "yyyy-MM-dd HH:mm:ss'Z'", CultureInfo.InvariantCulture);
+                Assert.InRange((DateTime.UtcNow - date).TotalMinutes, -1, 1);
+                Assert.Equal(User, Global.LoadCrypt(config.Session.GlobalSettings.GlobalSettingsFile).login);
+                Assert.True(config.Session.GlobalSettings.GetProfileByName("NX").Enabled);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", null);
+                TimeZoneInfo.ClearCachedData();
+                Registry.LocalMachine.DeleteSubKeyTree(@"Hardware\DESCRIPTION\System\BIOS", false);
+                relay.Close();
+            }
+        }
+
+        [Fact]
+        public void SavedRightsWithAnActiveProfile_NotAskedAgainWithinThreeHours()
+        {
+            Data("groups.xml", "<groups />");
+            _module.WriteGlobalSettings();
+            File.WriteAllText(Path.Combine(_module.UserFolder, "welnevik_usersettings.cfg.xml"),
+                "<usersettings><lastserverupdate>" + DateTime.Now.ToString("u") + "</lastserverupdate></usersettings>");
+
+            WelnevikConfig config = _module.Start();
+
+            Assert.True(config.Session.GlobalSettings.GetProfileByName("NX").Enabled);
         }
 
         [Fact]

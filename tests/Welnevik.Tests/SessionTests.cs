@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Microsoft.Win32;
 using Welnevik.Lib.Config;
 using Welnevik.Lib.Config.Files.Session.Checks;
 using Xunit;
@@ -137,6 +138,75 @@ namespace Welnevik.Tests
 
             Assert.Equal(config.Session.TempPath + "/nx|Welnevik|Deutsch|%NOT_SET%",
                 environment.ExpandString("%WELNEVIK_NX_TMP%|@@Session.Brand.Name@@|@@Common.Languages.GetLanguageByCode(de).Name@@|%NOT_SET%"));
+        }
+
+        [Fact]
+        public void Start_DotNet4WithoutReleaseAndAFeatureFolderWithADot()
+        {
+            const string dotNet = @"HKEY_LOCAL_MACHINE\Software\Microsoft\NET Framework Setup\NDP\v4\Client";
+            Registry.SetValue(dotNet, "Install", 1);
+            string features = Path.Combine(_module.ModuleFolder, "Features");
+            Directory.Move(Path.Combine(features, "NX"), Path.Combine(features, "NX.12"));
+            File.Move(Path.Combine(features, "NX.12", "NX.cfg.xml"), Path.Combine(features, "NX.12", "NX.12.cfg.xml"));
+            try
+            {
+                WelnevikConfig config = _module.Start();
+
+                Assert.False(config.ErrorFound);
+                Assert.True(config.Workstation.DotNet_4_0_Client);
+                Assert.Equal("nx", config.Features.FeatureList.Single().Code);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(@"Software\Microsoft\NET Framework Setup\NDP\v4\Client", false);
+            }
+        }
+
+        [Fact]
+        public void SearchRegValues_EachValueOnce()
+        {
+            Registry.SetValue(TestSession.ProductKey, "Module_cam", "cam");
+            Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Wow6432Node\WELNEVIK\Welnevik", "Module_cam", "cam");
+            try
+            {
+                string path = string.Format("Software{0}WELNEVIK{0}Welnevik", Path.DirectorySeparatorChar);
+
+                Assert.Single(new RegValues().SearchRegValues(path, "^Module_"));
+                Assert.Single(new RegValues().SearchRegValues(path.ToUpperInvariant(), "^Module_"));
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(@"Software\Wow6432Node\WELNEVIK", false);
+            }
+        }
+
+        [Fact]
+        public void MissingCommonConfig_ModuleCreateFails()
+        {
+            File.Delete(Path.Combine(_module.ModuleFolder, "Common.cfg.xml"));
+            _module.Start();
+            Module module = new Module("cam");
+            try
+            {
+                Assert.Throws<System.Reflection.TargetInvocationException>(() =>
+                    typeof(Module).GetMethod("Create", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(module, null));
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(@"Software\WELNEVIK\cam", false);
+            }
+        }
+
+        [Fact]
+        public void CheckApplicationVersion_WithoutUrlReportsFalse()
+        {
+            string common = Path.Combine(_module.ModuleFolder, "Common.cfg.xml");
+            File.WriteAllText(common, Regex.Replace(File.ReadAllText(common), "<url value[\\s\\S]*</url>", ""));
+            _module.Start();
+            CheckApplicationVersion check = new CheckApplicationVersion();
+
+            Assert.False(check.Run(new FeatureAppCheckUpdateService { AppName = "Welnevik" }));
+            Assert.True(check.CheckFinished);
         }
 
         [Fact]

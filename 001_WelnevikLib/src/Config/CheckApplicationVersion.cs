@@ -45,12 +45,14 @@ namespace Welnevik.Lib.Config
                         {
                             // Returns null when Version is absent, despite the "" initial value.
                             returnvalue = (String)regApp.GetValue("Version");
+                            regApp.Close();
                         }
                     }
                     catch (Exception ex)
                     {
                         Trace.WriteLine("Exception: " + ex.Message);
                     }
+                    regKeyWow.Close();
                 }
             }
             return returnvalue;
@@ -64,8 +66,9 @@ namespace Welnevik.Lib.Config
             if (checkConfig != null && _config != null)
             {
                 // Parameter ID 1 formats in the application name, ID 2 the installed version, any
-                // other ID is used as is.
-                foreach (CommonUrlLinkParameter param in _config.Common.UpdateService.Url.Parameter)
+                // other ID is used as is. Without a url element there are no parameters, and the
+                // check reports false.
+                foreach (CommonUrlLinkParameter param in (_config.Common.UpdateService.Url ?? new CommonUrlLink()).Parameter)
                 {
                     switch (param.ID)
                     {
@@ -176,6 +179,7 @@ namespace Welnevik.Lib.Config
                 Trace.WriteLine("Exception CheckVersion: " + ex.Message);
                 Error = true;
             }
+            ((WebClient)sender).Dispose();
             // Set last, after Result and Error, so pollers see final values once it is true.
             CheckFinished = true;
         }

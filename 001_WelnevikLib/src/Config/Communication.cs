@@ -221,9 +221,9 @@ namespace Welnevik.Lib.Config
                 WebResponse response = request.GetResponse();
 
                 string s = "";
-                // A reply without a Content-Length header reports -1 and is treated as empty,
-                // which leads to the non-XML branch with empty log text.
-                if (response.ContentLength > 0)
+                // A reply without a Content-Length header (e.g. chunked) reports -1 and is read
+                // to its end as well; only an empty reply is skipped.
+                if (response.ContentLength != 0)
                 {
                     Stream responseStream = response.GetResponseStream();
                     Encoding encode = Encoding.GetEncoding("utf-8");
@@ -330,7 +330,7 @@ namespace Welnevik.Lib.Config
 
                     WebResponse webResponse = webrequest.GetResponse();
                     string s = "";
-                    if (webResponse.ContentLength > 0)
+                    if (webResponse.ContentLength != 0)
                     {
                         Stream responseStream = webResponse.GetResponseStream();
                         Encoding encode = Encoding.GetEncoding("utf-8");

@@ -64,7 +64,7 @@ namespace Welnevik.Lib.Config
                         // Keeps the Windows Forms message loop responsive while many folders are
                         // scanned.
                         Application.DoEvents();
-                        featureXml = directory + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(directory) + ".cfg.xml";
+                        featureXml = directory + Path.DirectorySeparatorChar + Path.GetFileName(directory) + ".cfg.xml";
 
                         if (File.Exists(featureXml))
                         {

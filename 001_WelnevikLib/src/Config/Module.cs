@@ -225,8 +225,8 @@ namespace Welnevik.Lib.Config
                 }
                 regKey.Close();
 
-                // Requires BaseModule to be set; if it is null the exception is swallowed by the
-                // catch below.
+                // Requires BaseModule to be set; if it is null the exception is logged and thrown
+                // to the caller by the catch below.
                 if (root != null)
                     regKey = root.OpenSubKey(_config.Modules.CurrentRegistrySubkey + _config.Modules.BaseModule.Name, true);
                 if (regKey != null)
@@ -237,8 +237,10 @@ namespace Welnevik.Lib.Config
 
                 root.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _log.Error("Exception Create module " + Name + ": " + ex.Message, ex);
+                throw;
             }
         }
 

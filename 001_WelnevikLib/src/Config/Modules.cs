@@ -100,6 +100,7 @@ namespace Welnevik.Lib.Config
                     RegistryKey regVersion = Registry.LocalMachine.OpenSubKey(currentRegPath + _config.ProductName);
                     if (regVersion != null)
                     {
+                        regVersion.Close();
                         currentRegistrySubkey = currentRegPath;
                         break;
                     }

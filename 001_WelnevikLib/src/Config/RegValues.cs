@@ -47,7 +47,8 @@ namespace Welnevik.Lib.Config
         }
         /// <summary>
         /// Tries the path as given and its Wow6432Node form; the Replace is case-sensitive, so only
-        /// "Software\" gets the extra path. Open errors are skipped.
+        /// "Software\" gets the extra path. A value name is registered and returned once, from the
+        /// first path that has it. Open errors are skipped.
         /// </summary>
         public List<object> SearchRegValues(string regPath, string regValueNamePattern)
         {
@@ -73,11 +74,12 @@ namespace Welnevik.Lib.Config
                         {
                             var m = System.Text.RegularExpressions.Regex.Match(rValue, regValueNamePattern);
 
-                            if (m.Success)
+                            if (m.Success && !ret.Exists(tag => string.Compare(this.regValues[tag].KeyName, rValue, true) == 0))
                             {
                                 ret.Add(this.AddRegValue(rPath, rValue));
                             }
                         }
+                        regK.Close();
                     }
                 }
                 catch (Exception)
@@ -127,6 +129,7 @@ namespace Welnevik.Lib.Config
                                     if (regV.ValueObj != null) regV.FoundPath = rPath;
                                 }
                             }
+                            regK.Close();
                         }
                     }
                     catch (Exception)

@@ -450,7 +450,7 @@ namespace Welnevik.Lib.Config
                 Array.Reverse(dirs);
 
                 StringBuilder sb = new StringBuilder();
-                for (int i = _maxHistory; i < dirs.Length; i++)
+                for (int i = Math.Max(_maxHistory, 0); i < dirs.Length; i++)
                 {
                     if (Directory.Exists(dirs[i]))
                     {

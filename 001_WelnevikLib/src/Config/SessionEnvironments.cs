@@ -89,15 +89,15 @@ namespace Welnevik.Lib.Config
         }
 
         /// <summary>
-        /// Replaces all user entries. Keys are taken from item.Name exactly as given and are not
-        /// lowered. A null list throws, and so do two items with the same name.
+        /// Replaces all user entries. Keys are item.Name in lower case, as SetUserEnvironment keys
+        /// them. A null list throws, and so do two items whose names differ only in case.
         /// </summary>
         public void InitUserEnvironemnt(List<SessionUserSettingsEnvironment> environmentList)
         {
             _userEnvironmentItems.Clear();
             foreach (var item in environmentList)
             {
-                _userEnvironmentItems.Add(item.Name, item);
+                _userEnvironmentItems.Add(item.Name.ToLowerInvariant(), item);
             }
         }
 

@@ -71,8 +71,9 @@ namespace Welnevik.Lib.Config
                 }
             }
 
-            // Profiles is still empty here, because RefreshProfileList has not run yet. The count
-            // is therefore 0 on this call and a server refresh is always attempted.
+            // The profiles of the saved settings are counted, so a refresh is forced only when
+            // none of them is active.
+            RefreshProfileList();
             int profileActiveCount = CheckIsProfileActive();
 
 

@@ -481,8 +481,8 @@ namespace Welnevik.Lib.Config
             {
                 if (_config.ShowDialogs)
                     System.Windows.Forms.MessageBox.Show("Exception: " + e.Message);
-                _log.WarnFormat("Excpetion: RunConfigScript: ", e.Message);
-                _log.WarnFormat("Excpetion: RunConfigScript - StackTrace:", e.StackTrace);
+                _log.WarnFormat("Excpetion: RunConfigScript: {0}", e.Message);
+                _log.WarnFormat("Excpetion: RunConfigScript - StackTrace: {0}", e.StackTrace);
             }
         }
 

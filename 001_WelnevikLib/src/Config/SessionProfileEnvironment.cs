@@ -233,8 +233,9 @@ namespace Welnevik.Lib.Config
         }
 
         /// <summary>
-        /// Tries a public property, then a field, then a one-string-argument method. A member that
-        /// exists but returns null falls through to the next kind of lookup.
+        /// Tries a public property, then a field, then a method: with one string argument when the
+        /// name has parentheses, else without arguments. A member that exists but returns null
+        /// falls through to the next kind of lookup.
         /// </summary>
         private object SearchClassMember(string propName, object parent)
         {
@@ -274,7 +275,7 @@ namespace Welnevik.Lib.Config
 
                 if (result == null)
                 {
-                    MethodInfo m = t.GetMethod(name, new Type[] { typeof(string) });
+                    MethodInfo m = t.GetMethod(name, param != null ? new Type[] { typeof(string) } : Type.EmptyTypes);
                     if (m != null)
                     {
                         if (param != null)

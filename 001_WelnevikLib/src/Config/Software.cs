@@ -55,12 +55,14 @@ namespace Welnevik.Lib.Config
                 if (reg_key != null)
                 {
                     string type = (string)reg_key.GetValue(null, "");
+                    reg_key.Close();
                     if (!string.IsNullOrEmpty(type))
                     {
                         RegistryKey type_key = Registry.ClassesRoot.OpenSubKey(@"" + type + @"\shell\open\command", false);
                         if (type_key != null)
                         {
                             string app = (string)type_key.GetValue(null, "");
+                            type_key.Close();
 
                             // ExtractFullfilename throws when the command holds no ".exe", and the
                             // empty catch turns that into a null result.
@@ -90,9 +92,11 @@ namespace Welnevik.Lib.Config
                     // A missing App Paths entry leaves the result null. Only a present entry gets
                     // a FileInfos and a description.
                     RegistryKey appKey = regKey.OpenSubKey(@appExe, false);
+                    regKey.Close();
                     if (appKey != null)
                     {
                         string app = (string)appKey.GetValue(null, "");
+                        appKey.Close();
                         app = ExtractFullfilename(app);
                         infos = new FileInfos(app, appName);
                         // The description is the app name plus its release label, so for example

@@ -32,6 +32,7 @@ namespace Welnevik.Lib.Config
                 if (sc != null)
                 {
                     this.Status = sc.Status;
+                    sc.Close();
                 }
             }
             else
@@ -43,6 +44,7 @@ namespace Welnevik.Lib.Config
                     if (sc != null)
                     {
                         this.Status = sc.Status;
+                        sc.Close();
                     }
                     this.OldService = true;
                 }

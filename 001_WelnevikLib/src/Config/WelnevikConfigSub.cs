@@ -93,6 +93,7 @@ namespace Welnevik.Lib.Config
 
                 Microsoft.Win32.RegistryKey clsKey = regKey.OpenSubKey(subKey);
                 string s = (string)clsKey.GetValue("Identifier", "");
+                clsKey.Close();
 
                 string[] parts = s.Split(new char[] { ' ' }, 2);
                 if (parts.Length >= 1)
@@ -125,9 +126,11 @@ namespace Welnevik.Lib.Config
                 string subKey = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion";
 
                 Microsoft.Win32.RegistryKey clsKey = regKey.OpenSubKey(subKey);
+                object timeStamp = clsKey.GetValue("InstallDate", 0);
+                clsKey.Close();
                 // A stored value that is not an int makes the cast throw. The catch below then
                 // logs it and keeps MinValue.
-                int nTimeStamp = (int)clsKey.GetValue("InstallDate", 0);
+                int nTimeStamp = (int)timeStamp;
                 if (nTimeStamp != 0)
                 {
                     // The DateTime has kind Unspecified, and no time zone conversion is done.

@@ -209,7 +209,7 @@ namespace Welnevik.Lib.Config
                         ret = false;
                     else if (String.Compare(_appDataPath, cfg._appDataPath, true) != 0)
                         ret = false;
-                    else if (!_os.Equals(cfg._os))
+                    else if (!Equals(_os, cfg._os))
                         ret = false;
                     else if (!ListTools.EqualList(_ips, cfg._ips))
                         ret = false;
@@ -419,7 +419,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 378675) || ((int)dotNetV.GetValue("Release") == 378758))
+                if (((int)dotNetV.GetValue("Release", 0) == 378675) || ((int)dotNetV.GetValue("Release", 0) == 378758))
                 {
                     _dotNet4_5_1_client = true;
                 }
@@ -429,7 +429,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 378675) || ((int)dotNetV.GetValue("Release") == 378758))
+                if (((int)dotNetV.GetValue("Release", 0) == 378675) || ((int)dotNetV.GetValue("Release", 0) == 378758))
                 {
                     _dotNet4_5_1_full = true;
                 }
@@ -453,7 +453,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 393297) || ((int)dotNetV.GetValue("Release") == 393295))
+                if (((int)dotNetV.GetValue("Release", 0) == 393297) || ((int)dotNetV.GetValue("Release", 0) == 393295))
                 {
                     _dotNet4_6_client = true;
                 }
@@ -463,7 +463,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 393297) || ((int)dotNetV.GetValue("Release") == 393295))
+                if (((int)dotNetV.GetValue("Release", 0) == 393297) || ((int)dotNetV.GetValue("Release", 0) == 393295))
                 {
                     _dotNet4_6_full = true;
                 }
@@ -473,7 +473,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 394254) || ((int)dotNetV.GetValue("Release") == 394271))
+                if (((int)dotNetV.GetValue("Release", 0) == 394254) || ((int)dotNetV.GetValue("Release", 0) == 394271))
                 {
                     _dotNet4_6_1_client = true;
                 }
@@ -483,7 +483,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 394254) || ((int)dotNetV.GetValue("Release") == 394271))
+                if (((int)dotNetV.GetValue("Release", 0) == 394254) || ((int)dotNetV.GetValue("Release", 0) == 394271))
                 {
                     _dotNet4_6_1_full = true;
                 }
@@ -493,7 +493,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 394802) || ((int)dotNetV.GetValue("Release") == 394806))
+                if (((int)dotNetV.GetValue("Release", 0) == 394802) || ((int)dotNetV.GetValue("Release", 0) == 394806))
                 {
                     _dotNet4_6_2_client = true;
                 }
@@ -503,7 +503,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 394802) || ((int)dotNetV.GetValue("Release") == 394806))
+                if (((int)dotNetV.GetValue("Release", 0) == 394802) || ((int)dotNetV.GetValue("Release", 0) == 394806))
                 {
                     _dotNet4_6_2_full = true;
                 }
@@ -514,7 +514,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 460798) || ((int)dotNetV.GetValue("Release") == 460805))
+                if (((int)dotNetV.GetValue("Release", 0) == 460798) || ((int)dotNetV.GetValue("Release", 0) == 460805))
                 {
                     _dotNet4_7_client = true;
                 }
@@ -524,7 +524,7 @@ namespace Welnevik.Lib.Config
             dotNetV = localMachine.OpenSubKey(dotNetX);
             if (dotNetV != null)
             {
-                if (((int)dotNetV.GetValue("Release") == 460798) || ((int)dotNetV.GetValue("Release") == 460805))
+                if (((int)dotNetV.GetValue("Release", 0) == 460798) || ((int)dotNetV.GetValue("Release", 0) == 460805))
                 {
                     _dotNet4_7_full = true;
                 }

@@ -238,7 +238,7 @@ namespace Welnevik.Lib.Config.Files.Session.Checks
             catch (Exception exp)
             {
                 result.Status = CheckStatus.Error;
-                result.ResultText = String.Format("Operatingsystem check exception: " + exp.Message);
+                result.ResultText = String.Format("Operatingsystem check exception: {0}", exp.Message);
             }
             return result;
         } // private CheckResult CheckOS()

@@ -150,10 +150,14 @@ namespace Welnevik.Lib.Config.Files.Session.Checks
             {
                 foreach (var ipTemp in this.Config.Workstation.IPs)
                 {
-                    // GetLocationByIP also sets ipRange through its out parameter, so ipRange
-                    // belongs to the last IP tried.
-                    location = this.Config.Common.Locations.GetLocationByIP(ipTemp, out ipRange);
-                    if (location != null && location.Id != "eo")
+                    // An IP that matches no range keeps the location and range found before.
+                    CommonIPRange ipRangeTemp;
+                    CommonLocation locationTemp = this.Config.Common.Locations.GetLocationByIP(ipTemp, out ipRangeTemp);
+                    if (locationTemp == null)
+                        continue;
+                    location = locationTemp;
+                    ipRange = ipRangeTemp;
+                    if (location.Id != "eo")
                     {
                         ip = ipTemp;
                         break;
