@@ -34,6 +34,62 @@ namespace Welnevik.Tests
         }
 
         [Fact]
+        public void FeatureShortcut_WithoutRun_StartsAnApplication()
+        {
+            FeatureProperties feature = FeatureProperties.LoadFile(File("App.cfg.xml",
+                "<Feature><name>App</name><Shortcuts><item name=\"App\" icon=\"app.png\" command=\"app.exe\" /></Shortcuts></Feature>"), null);
+
+            Assert.Equal(FeatureShortcut.RunModeEnum.APPLICATION, feature.Shortcuts.ShortcutList[0].RunMode);
+        }
+
+        [Fact]
+        public void EqualItems_HashAlike()
+        {
+            Assert.Single(new System.Collections.Generic.HashSet<OSListItem> { new OSListItem { Name = "Windows 10" }, new OSListItem { Name = "WINDOWS 10" } });
+
+            string file = File("NxBorderTool.xml",
+                "<NxBorderTool><attributes><item><name>Material</name></item><item><name>MATERIAL</name></item></attributes>" +
+                "<sizeitems><sizeitem><name>A4</name><code>0x1A</code></sizeitem><sizeitem><name>A4</name><code>0x1B</code></sizeitem></sizeitems></NxBorderTool>");
+            XmlNxBorderTool tool = new XmlNxBorderTool(file);
+
+            Assert.Single(new System.Collections.Generic.HashSet<XmlNxBorderTool_Attribute>(tool.Attributes.Items));
+            Assert.NotEqual(tool.SizeItems.Items[0], tool.SizeItems.Items[1]);
+            Assert.Equal(2, new System.Collections.Generic.HashSet<XmlNxBorderTool_SizeItem>(tool.SizeItems.Items).Count);
+        }
+
+        [Fact]
+        public void BorderToolPatterns_ReferenceCycle_EndsWithoutAFile()
+        {
+            string file = File("NxBorderTool.xml",
+                "<NxBorderTool><patterns><border><style_a><use>style_b</use></style_a><style_b><use>style_a</use></style_b>" +
+                "<style_c><size_a4>c_a4.prt</size_a4></style_c></border></patterns></NxBorderTool>");
+            XmlNxBorderTool_Patterns patterns = new XmlNxBorderTool(file).Patterns;
+
+            System.Threading.Tasks.Task<string> lookup = System.Threading.Tasks.Task.Run(() => patterns.GetBorderPattern("a", "A4"));
+
+            Assert.True(lookup.Wait(5000));
+            Assert.Equal("", lookup.Result);
+            Assert.Equal("c_a4.prt", patterns.GetBorderPattern("c", "A4"));
+        }
+
+        [Fact]
+        public void ShuffelPicture_RiffleStartsAGameAndBoardsKeepTheirSize()
+        {
+            Type type = typeof(WelnevikConfig).Assembly.GetType("Welnevik.ShuffelPicture");
+            object board = Activator.CreateInstance(type, 3);
+            Func<string, object[], object> call = (name, args) => type.GetMethod(name).Invoke(board, args);
+            call("TryMove", new object[] { 1, 0 });
+            call("TryMove", new object[] { 0, 0 });
+            Assert.True((bool)type.GetProperty("IsFinished").GetValue(board));
+
+            call("Riffle", new object[] { 1 });
+            Assert.False((bool)type.GetProperty("IsFinished").GetValue(board));
+
+            Activator.CreateInstance(type, 4);
+            Assert.Equal(-1, call("GetValue", new object[] { 3, 0 }));
+        }
+
+        [Fact]
         public void BorderTool_ReadsItsSections()
         {
             string file = File("NxBorderTool.xml",

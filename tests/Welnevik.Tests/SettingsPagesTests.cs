@@ -76,6 +76,28 @@ namespace Welnevik.Tests
         }
 
         [Fact]
+        public void UserEnvironment_ValueBoxLeft_ChangeMarkedAndModeKept()
+        {
+            _module.WriteGlobalSettings();
+            WelnevikConfig config = _module.Start();
+            config.Session.Environments.SetUserEnvironment("ugii_tmp_dir", true, "/scratch", false);
+            var page = Show(new UserControlUSEnvironment());
+            Field<ListView>(page, "listViewVariablenames").Items[0].Selected = true;
+            var value = Field<TextBox>(page, "textBoxEnvironmentValue");
+            var entry = config.Session.Environments.UserEnvironmentItems["ugii_tmp_dir"];
+
+            Raise(value, "OnClick");
+            value.Text = "/data";
+            Raise(value, "OnLeave");
+            Assert.True(page.UpdateNecessary);
+            Assert.Equal("/data", entry.Value);
+
+            Field<RadioButton>(page, "radioButtonValueDefault").Checked = true;
+            Raise(value, "OnLeave");
+            Assert.True(entry.Active && entry.Usedefault);
+        }
+
+        [Fact]
         public void UserFeatures_FeatureSwitchedOffAndSaved()
         {
             _module.WriteGlobalSettings();
@@ -99,6 +121,31 @@ namespace Welnevik.Tests
         }
 
         [Fact]
+        public void UserFeatures_StartFailed_ShownWithoutUpdate()
+        {
+            // Without TEMP the session cannot start.
+            TestSession.Reset();
+            Environment.SetEnvironmentVariable("TEMP", null);
+            var page = new UserControlUSFeatures();
+            Environment.SetEnvironmentVariable("TEMP", System.IO.Path.Combine(_module.Root, "tmp"));
+
+            Exception shown = null;
+            System.Threading.ThreadExceptionEventHandler handler = (s, e) => shown = e.Exception;
+            Application.ThreadException += handler;
+            try
+            {
+                Show(page);
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+
+            Assert.Null(shown);
+            Assert.False(Field<Button>(page, "buttonConnectionTest").Enabled);
+        }
+
+        [Fact]
         public void Session_SelectionsWrittenToTheSession()
         {
             WelnevikConfig config = _module.Start();
@@ -113,9 +160,18 @@ namespace Welnevik.Tests
             languages.SelectedIndex = 1;
             Raise(languages, "OnLeave");
             Field<CheckBox>(page, "checkBoxServerUpdateEveryTime").Checked = true;
+            var folder = Field<TextBox>(page, "textBoxLocalUserDoc");
+            folder.Text = "/data/documents";
+            Raise(folder, "OnLeave");
 
             Assert.Equal("de", config.Session.Language.Code);
             Assert.True(config.Session.ServerUpdateEveryTime);
+            Assert.Equal("/data/documents", config.Session.LocalUserDocuments);
+
+            // A page given something other than a session: leaving it changes nothing.
+            var other = Show(new UserControlSession());
+            other.SetData(_window, new TreeNode(), config, null, config.Common, true, false, false, false);
+            Raise(other, "OnLeave");
         }
 
         [Fact]

@@ -193,9 +193,9 @@ namespace Welnevik.Lib.Config
 
         /// <summary>
         /// RunMode is not serialized. It is rebuilt whenever Run is assigned during
-        /// deserialization.
+        /// deserialization, and is APPLICATION, as for an empty Run, until then.
         /// </summary>
         [XmlIgnore()]
-        public RunModeEnum RunMode { get; set; }
+        public RunModeEnum RunMode { get; set; } = RunModeEnum.APPLICATION;
     }
 }

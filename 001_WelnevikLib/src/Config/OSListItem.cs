@@ -36,12 +36,11 @@ namespace Welnevik.Lib.Config
         }
 
         /// <summary>
-        /// Uses reference hashing while Equals compares names, so equal items can hash differently
-        /// in hashed collections.
+        /// Hashes the name without regard to case, as Equals compares it.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (Name == null) ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
         }
 
         public override string ToString()

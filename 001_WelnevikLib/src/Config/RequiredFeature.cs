@@ -45,5 +45,13 @@ namespace Welnevik.Lib.Config
             }
             return result;
         }
+
+        /// <summary>
+        /// Hashes the code without regard to case, as Equals compares it.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return (Code == null) ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(Code);
+        }
     }
 }

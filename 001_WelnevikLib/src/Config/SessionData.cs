@@ -551,7 +551,7 @@ namespace Welnevik.Lib.Config
             }
         }
 
-        public string LocalUserDocuments { get;private set; }
+        public string LocalUserDocuments { get;internal set; }
 
         public CommonLocation Location
         {

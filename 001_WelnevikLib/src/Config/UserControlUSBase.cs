@@ -118,6 +118,7 @@ namespace Welnevik.Lib.Config
             }
 
             g.Flush();
+            g.Dispose();
 
             return image;
         }
@@ -132,8 +133,10 @@ namespace Welnevik.Lib.Config
             {
                 // The list holds only the CommonBrand objects added from the config.
                 _config.Session.Brand = (CommonBrand) comboBoxBrand.SelectedItem;
+                Image image = pictureBoxBrand.Image;
                 pictureBoxBrand.Image = LoadImage(_config.Session.Brand.Image, pictureBoxBrand.ClientSize.Width,
                     pictureBoxBrand.ClientSize.Height);
+                image.Dispose();
                 _updateNecessary = true;
             }
         }
@@ -143,8 +146,10 @@ namespace Welnevik.Lib.Config
             if (_init)
             {
                 _config.Session.Location = (CommonLocation) comboBoxLocation.SelectedItem;
+                Image image = pictureBoxLocation.Image;
                 pictureBoxLocation.Image = LoadImage(_config.Session.Location.Image, pictureBoxLocation.ClientSize.Width,
                     pictureBoxLocation.ClientSize.Height);
+                image.Dispose();
                 _updateNecessary = true;
             }
         }
@@ -154,8 +159,10 @@ namespace Welnevik.Lib.Config
             if (_init)
             {
                 _config.Session.Department = (CommonDepartment) comboBoxDepartment.SelectedItem;
+                Image image = pictureBoxDepartment.Image;
                 pictureBoxDepartment.Image = LoadImage(_config.Session.Department.Image,
                     pictureBoxDepartment.ClientSize.Width, pictureBoxDepartment.ClientSize.Height);
+                image.Dispose();
                 _updateNecessary = true;
             }
         }
@@ -165,8 +172,10 @@ namespace Welnevik.Lib.Config
             if (_init)
             {
                 _config.Session.Language = (CommonLanguage) comboBoxLanguage.SelectedItem;
+                Image image = pictureBoxLanguage.Image;
                 pictureBoxLanguage.Image = LoadImage(_config.Session.Language.Image,
                     pictureBoxLanguage.ClientSize.Width, pictureBoxLanguage.ClientSize.Height);
+                image.Dispose();
                 _updateNecessary = true;
             }
         }

@@ -338,9 +338,14 @@ namespace Welnevik.Lib.Config
         private void textBoxEnvironmentValue_Leave(object sender, EventArgs e)
         {
             textBoxEnvironmentValue.BackColor = SystemColors.Window;
-            // Every time the box loses focus, the typed value is stored as an active user entry
-            // for the current variable, whether or not the text changed.
-            _config.Session.Environments.SetUserEnvironment(_currentVariable, true, textBoxEnvironmentValue.Text, false);
+            // Only a changed value is stored for the current variable, in the mode the radio
+            // buttons show, and marks the page as changed.
+            if (_valuechanged)
+            {
+                _config.Session.Environments.SetUserEnvironment(_currentVariable, !radioButtonSettingsfile.Checked, textBoxEnvironmentValue.Text, !radioButtonValueNew.Checked);
+                _valuechanged = false;
+                _updateNecessary = true;
+            }
         }
 
         private void textBoxEnvironmentValue_TextChanged(object sender, EventArgs e)

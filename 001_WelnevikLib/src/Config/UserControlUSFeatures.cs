@@ -18,14 +18,15 @@ namespace Welnevik.Lib.Config
             InitializeComponent();
             try
             {
-                // If loading the configuration fails the warning is logged and _config stays null,
-                // which later list refreshes do not check for.
+                // If loading the configuration fails the warning is logged and _config stays null:
+                // the lists are not filled and the update button is off.
                 _config = WelnevikConfig.GetInstanceInternal();
                 _updateNecessary = false;
             }
             catch (Exception ex)
             {
                 _log.WarnFormat("Exception (UserControlUSFeatures): {0}", ex.Message);
+                buttonConnectionTest.Enabled = false;
             }
         }
 
@@ -218,7 +219,8 @@ namespace Welnevik.Lib.Config
 
         private void UserControlUSFeatures_Load(object sender, EventArgs e)
         {
-            UpdateListViews();
+            if (_config != null)
+                UpdateListViews();
         }
     }
 }

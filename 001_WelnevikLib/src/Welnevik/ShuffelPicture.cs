@@ -16,10 +16,9 @@ namespace Welnevik
            public int Y;
         }
         /// <summary>
-        /// Static, so every instance shares it: constructing a second board resizes the bounds
-        /// checks of the first one too.
+        /// The board's own size, for its bounds checks and loops.
         /// </summary>
-        private static int _max = 3;
+        private int _max = 3;
         private bool _finished = false;
         private Pos _currentPos = new Pos();
         /// <summary>
@@ -121,8 +120,8 @@ namespace Welnevik
         /// </summary>
         public void MoveBack()
         {
-            // Undo swaps the gap back to its previous position. With an empty history the board is
-            // at its starting layout, so it is marked finished.
+            // Undo swaps the gap back to its previous position and checks the board again. With an
+            // empty history the board is at its starting layout, so it is marked finished.
             if( _history.Count > 0)
             {
                 Pos pos = _history.Pop();
@@ -133,6 +132,7 @@ namespace Welnevik
                 _playingfield[ pos.X, pos.Y] = 0;
             
                 _currentPos = pos;
+                _finished = CheckFinished();
             }
             else _finished = true;
         }
@@ -190,6 +190,7 @@ namespace Welnevik
                     if( ok) Swap( newPos.X, newPos.Y);
                 } while( !ok);
             }
+            _finished = CheckFinished();
         }
         #endregion
 

@@ -33,9 +33,10 @@ namespace Welnevik.Lib.Xml
 
         public override int GetHashCode()
         {
-            // Uses case-sensitive hashes, so two items that Equals treats as equal can hash
-            // differently; it also throws when a field is null.
-            return _name.GetHashCode() ^ _value.GetHashCode();
+            // Hashes without regard to case, as Equals compares; a null field hashes to 0.
+            int nameHash = (_name == null) ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(_name);
+            int valueHash = (_value == null) ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(_value);
+            return nameHash ^ valueHash;
         }
 
 
@@ -115,7 +116,7 @@ namespace Welnevik.Lib.Xml
                     XmlTools.ReadXmlElement(xnode, ref attribute, ref value);
 
                     // Environment variables are expanded in both the name and the value.
-                    value = Environment.ExpandEnvironmentVariables(value);
+                    if (value != null) value = Environment.ExpandEnvironmentVariables(value);
 
                     switch (attribute)
                     {

@@ -78,8 +78,10 @@ namespace Welnevik.Lib.Xml
 
                 string searchfor = (_prefix + id).ToLower(CultureInfo.InvariantCulture);
                 string use = "";
-                // Each pass either follows a "use" reference or stops; a chain of references that
-                // leads back to itself keeps this loop running.
+                // Each pass either follows a "use" reference, of the list found or of the default
+                // list, or stops; a reference back to a list already passed stops the search, and
+                // a list that still carries a reference gives no file.
+                HashSet<string> passed = new HashSet<string>();
                 do 
 	            {
                     use = "";
@@ -102,8 +104,13 @@ namespace Welnevik.Lib.Xml
                     else if((!string.IsNullOrEmpty(_default)) && (_sublists.ContainsKey(_default.ToLower(CultureInfo.InvariantCulture))))
                     {
 	                    listelement = _sublists[_default.ToLower(CultureInfo.InvariantCulture)];
+                        use = listelement.UseSection;
+                        if (!string.IsNullOrEmpty(use))
+                        {
+                            searchfor = use.ToLower(CultureInfo.InvariantCulture);
+                        }
                     }
-	            } while (!string.IsNullOrEmpty(use));
+	            } while (!string.IsNullOrEmpty(use) && passed.Add(searchfor));
             
 
                 // Returns an empty string when neither the key nor the default matched.

@@ -24,9 +24,10 @@ namespace Welnevik.Lib.Xml
             XmlNxBorderTool_SizeItem o = (XmlNxBorderTool_SizeItem)obj;
 
             // Names are compared without regard to case; ID is required to match exactly and also
-            // case-insensitively, so in effect it must match exactly.
+            // case-insensitively, so in effect it must match exactly. Code and the sizes must be
+            // equal.
             return ( (string.Compare(Name, o.Name, true, CultureInfo.InvariantCulture) == 0)
-                  && (ID == o.ID) && (string.Compare(ID, o.ID, true, CultureInfo.InvariantCulture) == 0)
+                  && (Code == o.Code) && (ID == o.ID) && (string.Compare(ID, o.ID, true, CultureInfo.InvariantCulture) == 0)
                   && (SizeX == o.SizeX) && (SizeY == o.SizeY) && (OriginX == o.OriginX) && (OriginY == o.OriginY)
                   && (string.Compare(Attribute, o.Attribute, true, CultureInfo.InvariantCulture) == 0));
         }
@@ -43,10 +44,13 @@ namespace Welnevik.Lib.Xml
 
         public override int GetHashCode()
         {
-            // Throws if Name, ID or Attribute is null, which happens when an item lacks that child
-            // element.
-            return Name.GetHashCode() ^ Code.GetHashCode() ^ ID.GetHashCode() ^ SizeX.GetHashCode() ^ SizeY.GetHashCode() ^ OriginX.GetHashCode()
-                 ^ OriginY.GetHashCode() ^ Attribute.GetHashCode();
+            // Name and attribute hash without regard to case, as Equals compares them; a missing
+            // (null) text hashes to 0.
+            int nameHash = (Name == null) ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name);
+            int idHash = (ID == null) ? 0 : ID.GetHashCode();
+            int attributeHash = (Attribute == null) ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(Attribute);
+            return nameHash ^ Code.GetHashCode() ^ idHash ^ SizeX.GetHashCode() ^ SizeY.GetHashCode() ^ OriginX.GetHashCode()
+                 ^ OriginY.GetHashCode() ^ attributeHash;
         }
 
 
@@ -171,7 +175,7 @@ namespace Welnevik.Lib.Xml
 
                     // Environment variables such as %NAME% are expanded before any field is
                     // parsed.
-                    value = Environment.ExpandEnvironmentVariables(value);
+                    if (value != null) value = Environment.ExpandEnvironmentVariables(value);
 
                     switch (attribute)
                     {
@@ -220,15 +224,15 @@ namespace Welnevik.Lib.Xml
                                 }
                                 catch (FormatException)
                                 {
-                                    ne.Code = 0;
+                                    ne.SizeX = 0;
                                 }
                                 catch (ArgumentException)
                                 {
-                                    ne.Code = 0;
+                                    ne.SizeX = 0;
                                 }
                                 catch (OverflowException)
                                 {
-                                    ne.Code = 0;
+                                    ne.SizeX = 0;
                                 }
                             }
                             break;
@@ -241,15 +245,15 @@ namespace Welnevik.Lib.Xml
                                 }
                                 catch (FormatException)
                                 {
-                                    ne.Code = 0;
+                                    ne.SizeY = 0;
                                 }
                                 catch (ArgumentException)
                                 {
-                                    ne.Code = 0;
+                                    ne.SizeY = 0;
                                 }
                                 catch (OverflowException)
                                 {
-                                    ne.Code = 0;
+                                    ne.SizeY = 0;
                                 }
                             }
                             break;
@@ -262,15 +266,15 @@ namespace Welnevik.Lib.Xml
                                 }
                                 catch (FormatException)
                                 {
-                                    ne.Code = 0;
+                                    ne.OriginX = 0;
                                 }
                                 catch (ArgumentException)
                                 {
-                                    ne.Code = 0;
+                                    ne.OriginX = 0;
                                 }
                                 catch (OverflowException)
                                 {
-                                    ne.Code = 0;
+                                    ne.OriginX = 0;
                                 }
                             }
                             break;
@@ -283,15 +287,15 @@ namespace Welnevik.Lib.Xml
                                 }
                                 catch (FormatException)
                                 {
-                                    ne.Code = 0;
+                                    ne.OriginY = 0;
                                 }
                                 catch (ArgumentException)
                                 {
-                                    ne.Code = 0;
+                                    ne.OriginY = 0;
                                 }
                                 catch (OverflowException)
                                 {
-                                    ne.Code = 0;
+                                    ne.OriginY = 0;
                                 }
                             }
                             break;

@@ -131,7 +131,7 @@ namespace Welnevik.Lib.Xml
                 {
                     XmlTools.ReadXmlElement(xnode, ref attribute, ref value);
 
-                    value = Environment.ExpandEnvironmentVariables(value);
+                    if (value != null) value = Environment.ExpandEnvironmentVariables(value);
 
                     switch (attribute)
                     {

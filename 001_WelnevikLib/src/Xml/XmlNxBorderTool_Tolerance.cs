@@ -204,7 +204,7 @@ namespace Welnevik.Lib.Xml
 				while (it.MoveNext()) {
 					child_node = (System.Xml.XmlNode)it.Current;
 					XmlTools.ReadXmlElement(child_node, ref xmlName, ref xmlValue);
-					xmlValue = System.Environment.ExpandEnvironmentVariables(xmlValue);
+					if (!string.IsNullOrEmpty(xmlValue)) xmlValue = System.Environment.ExpandEnvironmentVariables(xmlValue);
 					switch (xmlName) {
 					case "code":
 						if (!string.IsNullOrEmpty(xmlValue)) {

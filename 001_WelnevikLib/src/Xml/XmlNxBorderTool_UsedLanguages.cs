@@ -46,8 +46,9 @@ namespace Welnevik.Lib.Xml
 					switch (xmlName) {
 					case "languages":
 						// Languages are stored lowercase under the invariant culture so
-						// comparisons do not depend on the machine locale; duplicates are kept.
-						_items.Add(xmlValue.ToLower(System.Globalization.CultureInfo.InvariantCulture));
+						// comparisons do not depend on the machine locale; duplicates are kept. An
+						// element without a text value (null) is skipped.
+						if (xmlValue != null) _items.Add(xmlValue.ToLower(System.Globalization.CultureInfo.InvariantCulture));
 						break;
 					}
 				}

@@ -96,6 +96,7 @@ namespace Welnevik.Lib.Config.Gui
             this.textBoxLocalUserDoc.ReadOnly = true;
             this.textBoxLocalUserDoc.Size = new System.Drawing.Size(247, 20);
             this.textBoxLocalUserDoc.TabIndex = 29;
+            this.textBoxLocalUserDoc.Leave += new System.EventHandler(this.textBoxLocalUserDoc_Leave);
             // 
             // labelLocalUserDoc
             // 

@@ -50,11 +50,11 @@ namespace Welnevik.Lib.Config.Gui
             }
 
             // The combo boxes and the check box start disabled in the designer, so without edit
-            // rights the page stays view only.
-            if (AllowEdit)
+            // rights or without a session the page stays view only.
+            if (AllowEdit && _session != null)
             {
-                // The documents folder box is made writable here, but no handler copies its text
-                // back to the session.
+                // The documents folder box is made writable here; leaving it copies its text back
+                // to the session.
                 textBoxLocalUserDoc.ReadOnly = false;
 
                 comboBoxUseLocation.Enabled = true;
@@ -95,11 +95,17 @@ namespace Welnevik.Lib.Config.Gui
             _session.Language = (CommonLanguage)comboBoxUseLanguage.SelectedItem;
         }
         //---------------------------------------------------------------------
+        private void textBoxLocalUserDoc_Leave(object sender, EventArgs e)
+        {
+            _session.LocalUserDocuments = textBoxLocalUserDoc.Text;
+        }
+        //---------------------------------------------------------------------
         private void UserControlSession_Leave(object sender, EventArgs e)
         {
             // Runs when focus leaves the whole page, after the per-box Leave handlers have copied
-            // their selections into the session.
-            _session.Update();
+            // their selections into the session; a page without a session has nothing to update.
+            if (_session != null)
+                _session.Update();
         }
         //---------------------------------------------------------------------
         private void checkBoxServerUpdateEveryTime_CheckedChanged(object sender, EventArgs e)
