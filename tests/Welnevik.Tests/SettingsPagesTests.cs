@@ -72,7 +72,9 @@ namespace Welnevik.Tests
             Field<RadioButton>(page, "radioButtonValueDefault").Checked = true;
             Assert.True(entry.Usedefault);
             config.Session.Save();
-            Assert.Equal("/scratch", _module.Start().Session.Environments.UserEnvironmentItems["ugii_tmp_dir"].Value);
+            var saved = _module.Start().Session.Environments.UserEnvironmentItems["ugii_tmp_dir"];
+            Assert.Equal("/scratch", saved.Value);
+            Assert.True(saved.Usedefault);
         }
 
         [Fact]

@@ -226,7 +226,6 @@ namespace Welnevik.Lib.Config
                 }
             }
 
-            // Usedefault is not copied into the saved entries.
             userSettings.EnvironmentList.Clear();
             SessionUserSettingsEnvironment env;
             foreach (var item in _environment.UserEnvironmentItems)
@@ -235,6 +234,7 @@ namespace Welnevik.Lib.Config
                 env.Name = item.Key;
                 env.Value = item.Value.Value;
                 env.Active = item.Value.Active;
+                env.Usedefault = item.Value.Usedefault;
                 userSettings.EnvironmentList.Add(env);
             }
 
