@@ -49,12 +49,14 @@ namespace Welnevik.Tests
 
             string file = File("NxBorderTool.xml",
                 "<NxBorderTool><attributes><item><name>Material</name></item><item><name>MATERIAL</name></item></attributes>" +
-                "<sizeitems><sizeitem><name>A4</name><code>0x1A</code></sizeitem><sizeitem><name>A4</name><code>0x1B</code></sizeitem></sizeitems></NxBorderTool>");
+                "<sizeitems><sizeitem><name>A4</name><code>0x1A</code></sizeitem><sizeitem><name>A4</name><code>0x1B</code></sizeitem></sizeitems>" +
+                "<styleitems><styleitem><name>Thin</name></styleitem><styleitem><name>THIN</name></styleitem></styleitems></NxBorderTool>");
             XmlNxBorderTool tool = new XmlNxBorderTool(file);
 
             Assert.Single(new System.Collections.Generic.HashSet<XmlNxBorderTool_Attribute>(tool.Attributes.Items));
             Assert.NotEqual(tool.SizeItems.Items[0], tool.SizeItems.Items[1]);
             Assert.Equal(2, new System.Collections.Generic.HashSet<XmlNxBorderTool_SizeItem>(tool.SizeItems.Items).Count);
+            Assert.Single(new System.Collections.Generic.HashSet<XmlNxBorderTool_StyleItem>(tool.StyleItems.Items));
         }
 
         [Fact]

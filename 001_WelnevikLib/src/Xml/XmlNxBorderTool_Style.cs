@@ -37,8 +37,11 @@ namespace Welnevik.Lib.Xml
 
         public override int GetHashCode()
         {
-            // Throws if Name or ID is null, which happens when the item lacks that child.
-            return _name.GetHashCode() ^ Code.GetHashCode() ^ ID.GetHashCode() ^ Enabled.GetHashCode();
+            // Name and ID hash without regard to case, as Equals compares them; a missing (null)
+            // text hashes to 0.
+            int nameHash = (_name == null) ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(_name);
+            int idHash = (ID == null) ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(ID);
+            return nameHash ^ Code.GetHashCode() ^ idHash ^ Enabled.GetHashCode();
         }
 
 
