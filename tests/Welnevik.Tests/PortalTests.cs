@@ -47,10 +47,7 @@ namespace Welnevik.Tests
                 "<item id=\"4\" priority=\"3\" active=\"true\" profile=\"CAM\"><message_en>other profile</message_en></item>" +
                 "<item id=\"5\" priority=\"3\" active=\"false\"><message_en>inactive</message_en></item></news>");
 
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            _port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            _port = FreePort();
             string settings = Path.Combine(_module.Root, "portal.settings.xml");
             File.WriteAllText(settings, "<portalserver><host>localhost</host><port>" + _port + "</port><data>portal</data></portalserver>");
             _server = new PortalServer.Server(settings);
@@ -62,6 +59,15 @@ namespace Welnevik.Tests
         {
             _server.Dispose();
             _module.Dispose();
+        }
+
+        private static int FreePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
         }
 
         private void Data(string name, string content)
@@ -235,10 +241,7 @@ namespace Welnevik.Tests
         public void RightsRequest_InventoryInUtcAndEscaped_ChunkedAnswerRead()
         {
             // A relay in front of the stand-in keeps the inventory and answers chunked.
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int relayPort = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int relayPort = FreePort();
             HttpListener relay = new HttpListener();
             relay.Prefixes.Add("http://localhost:" + relayPort + "/");
             relay.Start();
