@@ -127,12 +127,9 @@ namespace Welnevik.Lib.Config
 
         public bool CheckVersionMin(string minVersion)
         {
-            var ret = false;
             var version = SplitVersionString(minVersion);
 
-            ret = CheckVersionMin(version.Major, version.Minor, version.Build, version.Private);
-
-            return ret;
+            return CheckVersionMin(version.Major, version.Minor, version.Build, version.Private);
         }
         public bool CheckVersionMin(int minMajor, int minMinor, int minBuild, int minPrivate)
         {
@@ -156,12 +153,9 @@ namespace Welnevik.Lib.Config
         }
         public bool CheckVersionMax(string maxVersion)
         {
-            var ret = false;
             var version = SplitVersionString(maxVersion);
 
-            ret = CheckVersionMax(version.Major, version.Minor, version.Build, version.Private);
-
-            return ret;
+            return CheckVersionMax(version.Major, version.Minor, version.Build, version.Private);
         }
         /// <summary>
         /// Mirror of CheckVersionMin, also inclusive at the limit.
@@ -224,10 +218,10 @@ namespace Welnevik.Lib.Config
                             fs.Read(fbyte, 0, 20);
                             fbyte = new byte[2];
                             fs.Read(fbyte, 0, 2);
-                            var machine = BitConverter.ToInt16(fbyte, 0);
+                            var magic = BitConverter.ToInt16(fbyte, 0);
 
-                            if (machine == 0x10B) ret = Bitwith.X86;
-                            else if (machine == 0x20B) ret = Bitwith.X64;
+                            if (magic == 0x10B) ret = Bitwith.X86;
+                            else if (magic == 0x20B) ret = Bitwith.X64;
                         }
                     }
                 }
@@ -267,7 +261,7 @@ namespace Welnevik.Lib.Config
 
             if (p != null)
             {
-                if ((Object)obj == this) ret = true;
+                if (obj == this) ret = true;
                 else
                 {
                     ret = true;
