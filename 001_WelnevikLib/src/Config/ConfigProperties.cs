@@ -140,46 +140,46 @@ namespace Welnevik.Lib.Config
             // An empty Language matches every session. A set Language must equal the session
             // language code, ignoring case. Location, Brand and Department below follow the same
             // rule.
-            bool blnStep1 = false;
+            bool languageMatches = false;
             if (string.IsNullOrEmpty(Language))
-                blnStep1 = true;
+                languageMatches = true;
             else
             if (string.Compare(Language, session.Language.Code, true) == 0)
-                blnStep1 = true;
+                languageMatches = true;
                 
-            bool blnStep2 = false;
+            bool locationMatches = false;
             if (string.IsNullOrEmpty(Location))
-                blnStep2 = true;
+                locationMatches = true;
             else
             if (string.Compare(Location, session.Location.Code, true) == 0)
-                blnStep2 = true;
+                locationMatches = true;
 
-            bool blnStep3 = false;
+            bool brandMatches = false;
             if (string.IsNullOrEmpty(Brand))
-                blnStep3 = true;
+                brandMatches = true;
             else
             if (string.Compare(Brand, session.Brand.Code, true) == 0)
-                blnStep3 = true;
+                brandMatches = true;
 
-            bool blnStep4 = false;
+            bool departmentMatches = false;
             if (string.IsNullOrEmpty(Department))
-                blnStep4 = true;
+                departmentMatches = true;
             else
             if (string.Compare(Department, session.Department.Code, true) == 0)
-                blnStep4 = true;
+                departmentMatches = true;
 
             // A set OSType is never matched, so any item with an OSType is always excluded. Only
             // items with an empty OSType can be needed.
-            bool blnStep5 = false;
+            bool osTypeMatches = false;
             if (string.IsNullOrEmpty(OSType))
-                blnStep5 = true;
+                osTypeMatches = true;
             else
-                blnStep5 = false;
+                osTypeMatches = false;
 
             // All four filters must pass. Example: Language "de" with session "DE", all other
             // fields empty, gives true. The same item with OSType "32" gives false.
-            if ((blnStep1) && (blnStep2 != false) && (blnStep3 != false) && (blnStep4 != false))
-                rv = blnStep5;
+            if ((languageMatches) && (locationMatches != false) && (brandMatches != false) && (departmentMatches != false))
+                rv = osTypeMatches;
 
             return rv;
         }
@@ -445,8 +445,7 @@ namespace Welnevik.Lib.Config
         /// <returns>string with all information</returns>
         public override string ToString()
         {
-            string rv = string.Format("{0} ({1})", Name, Version);
-            return rv;
+            return string.Format("{0} ({1})", Name, Version);
         }
 
         /// <summary>
