@@ -49,7 +49,7 @@ namespace Welnevik.Lib.Config
         private void ReadFeatures()
         {
             string modulepath, featureXml;
-            FeatureProperties work;
+            FeatureProperties feature;
 
             // Each feature is a subfolder of a module's feature path, described by
             // <folder>\<folder>.cfg.xml. Folders without that file are skipped with a log entry.
@@ -71,12 +71,12 @@ namespace Welnevik.Lib.Config
                             _log.InfoFormat("Feature settings: {0}", featureXml);
                             try
                             {
-                                work = FeatureProperties.LoadFile(featureXml, m);
+                                feature = FeatureProperties.LoadFile(featureXml, m);
                                 // LoadFile returns null on bad XML, so a broken file is skipped
                                 // rather than rethrown. The catch here only covers errors that
                                 // LoadFile lets through.
-                                if (work != null)
-                                    this.FeatureList.Add(work);
+                                if (feature != null)
+                                    this.FeatureList.Add(feature);
                             }
                             catch (Exception)
                             {
@@ -140,8 +140,7 @@ namespace Welnevik.Lib.Config
         /// <returns>string with all information</returns>
         public override string ToString()
         {
-            string rv = string.Format("Features");
-            return rv;
+            return string.Format("Features");
         }
 
 
