@@ -38,8 +38,7 @@ namespace Welnevik.Lib.Config
 
         public override string ToString()
         {
-            string rv = string.Format("{0} ({1})", Name, Id);
-            return rv;
+            return string.Format("{0} ({1})", Name, Id);
         }
 
         [XmlAttribute("code")]
