@@ -110,22 +110,22 @@ namespace Welnevik.Lib.Config
                     //Proxy-Einstellungen über die Credentials aus der Arbeitstation ermöglichen
                     NetworkCredential credentials = CredentialCache.DefaultNetworkCredentials;
 
-                    WebClient _client = new WebClient();
-                    _client.Proxy = WebRequest.DefaultWebProxy;
-                    _client.Proxy.Credentials = credentials;
+                    WebClient client = new WebClient();
+                    client.Proxy = WebRequest.DefaultWebProxy;
+                    client.Proxy.Credentials = credentials;
 
                     int waitTime = 0;
                     // A fresh client is never busy, so this wait ends at once; at most it would
                     // take 20 × 100 ms = 2 s.
-                    while (_client.IsBusy && waitTime < 20)
+                    while (client.IsBusy && waitTime < 20)
                     {
                         Thread.Sleep(100);
                         waitTime++;
                     }
 
-                    if (!_client.IsBusy)
+                    if (!client.IsBusy)
                     {
-                        _client.DownloadStringCompleted += new DownloadStringCompletedEventHandler(_client_DownloadStringCompleted);
+                        client.DownloadStringCompleted += new DownloadStringCompletedEventHandler(client_DownloadStringCompleted);
 
                         String serverurl = _config.Common.UpdateService.Url.Url;
                         if (!String.IsNullOrWhiteSpace(serverurl))
@@ -149,7 +149,7 @@ namespace Welnevik.Lib.Config
                             }
                             if (!String.IsNullOrEmpty(sb.ToString()))
                             {
-                                _client.DownloadStringAsync(new Uri(sb.ToString()));
+                                client.DownloadStringAsync(new Uri(sb.ToString()));
                                 retVal = true;
                             }
                         }
@@ -164,7 +164,7 @@ namespace Welnevik.Lib.Config
             return retVal;
         }
 
-        private void _client_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
+        private void client_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
             try
             {
