@@ -73,10 +73,8 @@ namespace Welnevik.Lib.Config
         /// </summary>
         internal static CommunicationAnswer SendAndReceiveData(WelnevikConfig config)
         {
-            CommunicationAnswer ret = null;
             string log = "";
-            ret = SendAndReceiveData(config, out log, false);
-            return ret;
+            return SendAndReceiveData(config, out log, false);
         }
 
 
