@@ -38,7 +38,7 @@ namespace Welnevik.Lib.Config
 			buff.AppendFormat(" <customizationversion>{0}</customizationversion>\n", SecurityElement.Escape(config.Workstation.CustomizationVersion));
 			buff.AppendFormat(" <wsos>{0}</wsos>\n", SecurityElement.Escape(config.Workstation.OS.FullOSName));
 			buff.AppendFormat(" <wsbitwidth>{0}</wsbitwidth>\n", config.Workstation.OS.Bitwith);
-			buff.AppendFormat(" <wsips>{0}</wsips>\n", (object)string.Join<System.Net.IPAddress>(", ", config.Workstation.IPs));
+			buff.AppendFormat(" <wsips>{0}</wsips>\n", string.Join<System.Net.IPAddress>(", ", config.Workstation.IPs));
 			buff.AppendFormat(" <wsrealmem>{0}</wsrealmem>\n", config.Workstation.MemRealSize);
 			buff.AppendFormat(" <wscores>{0}</wscores>\n", config.Workstation.LogicalCores);
 			buff.AppendFormat(" <wsdotnet1_1>{0}</wsdotnet1_1>\n",config.Workstation.DotNet_1_1);
