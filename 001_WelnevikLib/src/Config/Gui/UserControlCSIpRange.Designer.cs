@@ -300,7 +300,7 @@ namespace Welnevik.Lib.Config.Gui
             this.buttonCheckIP.TabIndex = 35;
             this.buttonCheckIP.Text = "Check IP";
             this.buttonCheckIP.UseVisualStyleBackColor = true;
-            this.buttonCheckIP.Click += new System.EventHandler(this.button1_Click);
+            this.buttonCheckIP.Click += new System.EventHandler(this.buttonCheckIP_Click);
             // 
             // labelIpSubmask
             // 

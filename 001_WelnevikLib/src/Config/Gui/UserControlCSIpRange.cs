@@ -389,7 +389,7 @@ namespace Welnevik.Lib.Config.Gui
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonCheckIP_Click(object sender, EventArgs e)
         {
             FormAskIpV4Address formAskIpV4Address = new FormAskIpV4Address();
             formAskIpV4Address.InfoText = "Please insert a IP (v4) address to check.";
