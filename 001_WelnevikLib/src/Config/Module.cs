@@ -95,11 +95,11 @@ namespace Welnevik.Lib.Config
         {
             try
             {
-                String regCurrentUserPath = String.Format(@"Software{0}WELNEVIK{0}{1}", Path.DirectorySeparatorChar, Name);
+                String regModulePath = String.Format(@"Software{0}WELNEVIK{0}{1}", Path.DirectorySeparatorChar, Name);
 
                 RegValues rv = new RegValues();
-                object regValId = rv.AddRegValue(regCurrentUserPath, @"ProgramFolder", null);
-                object regDllId = rv.AddRegValue(regCurrentUserPath, @"ModuleDir", null);
+                object regValId = rv.AddRegValue(regModulePath, @"ProgramFolder", null);
+                object regDllId = rv.AddRegValue(regModulePath, @"ModuleDir", null);
                 rv.ReadRegValues();
 
                 RegValues.RegValue regValue = rv.GetRegValue(regValId);
