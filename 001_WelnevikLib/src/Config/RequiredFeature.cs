@@ -31,15 +31,15 @@ namespace Welnevik.Lib.Config
         public override bool Equals(object obj)
         {
             bool result = false;
-            RequiredFeature sc = obj as RequiredFeature;
-            if (sc != null)
+            RequiredFeature other = obj as RequiredFeature;
+            if (other != null)
             {
                 if (obj == this)
                     result = true;
                 else
                 {
                     result = true;
-                    if (String.Compare(this.Code, sc.Code, true) != 0)
+                    if (String.Compare(this.Code, other.Code, true) != 0)
                         result = false;
                 }
             }
