@@ -289,15 +289,14 @@ namespace Welnevik.Lib.Config
 
         public override string ToString()
         {
-            string niceName = string.Format("Modules");
-            return niceName;
+            return string.Format("Modules");
         }
 
         public override bool Equals(object obj)
         {
             bool returnValue = false;
-            Modules option = obj as Modules;
-            if (option != null)
+            Modules other = obj as Modules;
+            if (other != null)
             {
                 if (obj == this)
                     returnValue = true;
@@ -306,7 +305,7 @@ namespace Welnevik.Lib.Config
                     returnValue = true;
                     // Two different instances are equal when their module lists match per
                     // ListTools.EqualList.
-                    if (!ListTools.EqualList(ModuleList, option.ModuleList))
+                    if (!ListTools.EqualList(ModuleList, other.ModuleList))
                         returnValue = false;
                 }
             }
