@@ -142,15 +142,15 @@ namespace Welnevik.Lib.Config
         }
         public int CheckIsProfileActive()
         {
-            int isYes = 0;
+            int activeCount = 0;
             foreach (SessionGlobalProfile profile in Profiles)
             {
                 if (profile.Enabled)
                 {
-                    isYes++;
+                    activeCount++;
                 }
             }
-            return isYes;
+            return activeCount;
         }
 
         internal bool TryRefreshGlobalSettings(out string log, bool ignorePing, bool retryAsecondTime, bool withUpdate)
