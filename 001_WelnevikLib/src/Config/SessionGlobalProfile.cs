@@ -206,54 +206,54 @@ namespace Welnevik.Lib.Config
         {
             // A default matches when each of brand, location and department is empty or equal to
             // the session's code; the first fully matching default enables the profile.
-            bool Brand;
-            bool Location;
-            bool Department;
+            bool brandMatches;
+            bool locationMatches;
+            bool departmentMatches;
 
             foreach (GlobalProfileDefault profDefault in Setting.Defaults)
             {
-                Brand = false;
+                brandMatches = false;
                 // An empty id acts as a wildcard, so a default with all three ids empty enables
                 // the profile for every session.
                 if (profDefault.BrandId == "")
                 {
-                    Brand = true;
+                    brandMatches = true;
                 }
                 else
                 {
                     if (GlobalSettingTools.CompareCode(_session.Brand.Code, profDefault.BrandId))
                     {
-                        Brand = true;
+                        brandMatches = true;
                     }
                 }
 
-                Location = false;
+                locationMatches = false;
                 if (profDefault.LocationId == "")
                 {
-                    Location = true;
+                    locationMatches = true;
                 }
                 else
                 {
                     if (GlobalSettingTools.CompareCode(_session.Location.Code, profDefault.LocationId))
                     {
-                        Location = true;
+                        locationMatches = true;
                     }
                 }
 
-                Department = false;
+                departmentMatches = false;
                 if (profDefault.DepartmentId == "")
                 {
-                    Department = true;
+                    departmentMatches = true;
                 }
                 else
                 {
                     if (GlobalSettingTools.CompareCode(_session.Department.Code, profDefault.DepartmentId))
                     {
-                        Department = true;
+                        departmentMatches = true;
                     }
                 }
 
-                if (Brand && Location && Department)
+                if (brandMatches && locationMatches && departmentMatches)
                 {
                     Enabled = true;
                     break;
