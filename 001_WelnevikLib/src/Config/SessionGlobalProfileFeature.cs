@@ -330,8 +330,7 @@ namespace Welnevik.Lib.Config
         {
             if (e.Data != null && !string.IsNullOrEmpty(e.Data))
             {
-                string s = e.Data;
-                _log.Error(s);
+                _log.Error(e.Data);
             }
         }
 
@@ -339,8 +338,7 @@ namespace Welnevik.Lib.Config
         {
             if (e.Data != null && !string.IsNullOrEmpty(e.Data))
             {
-                string s = e.Data;
-                _log.Info(s);
+                _log.Info(e.Data);
             }
         }
 
@@ -541,8 +539,7 @@ namespace Welnevik.Lib.Config
         {
             if (e.Data != null && !string.IsNullOrEmpty(e.Data))
             {
-                string s = "!!!Error: " + e.Data;
-                _log.ErrorFormat(s);
+                _log.ErrorFormat("!!!Error: " + e.Data);
             }
         }
 
