@@ -243,7 +243,7 @@ namespace Welnevik.Lib.Config
             string result = "";
             // Lowercases the command and strips quotes, then cuts everything after the last
             // ".exe". For example, "C:\App\B.EXE" -1 -- "%1" becomes "c:\app\b.exe".
-            result = value.ToString().ToLower().Replace("\"", "");
+            result = value.ToLower().Replace("\"", "");
             if (!result.EndsWith(".exe"))
             {
                 // If ".exe" does not occur, LastIndexOf returns -1 and the length becomes 3. That
@@ -261,8 +261,7 @@ namespace Welnevik.Lib.Config
             try
             {
                 RegKey = Registry.ClassesRoot.OpenSubKey(@"HTTP\shell\open\command", false);
-                string _app = (string)RegKey.GetValue(null);
-                string fileName = ExtractFullfilename(_app);
+                string fileName = ExtractFullfilename((string)RegKey.GetValue(null));
                 defaultBrowser = new FileInfos(fileName, Path.GetFileNameWithoutExtension(fileName));
             }
             catch (Exception ex)
@@ -287,8 +286,7 @@ namespace Welnevik.Lib.Config
                 // If the HTTP command key is missing, RegKey is null and GetValue throws. That is
                 // logged as a warning and null is returned.
                 RegKey = Registry.ClassesRoot.OpenSubKey(@"HTTP\shell\open\command", false);
-                string _app = (string)RegKey.GetValue(null);
-                string fileName = ExtractFullfilename(_app);
+                string fileName = ExtractFullfilename((string)RegKey.GetValue(null));
                 defaultBrowser = new FileInfos(fileName, Path.GetFileNameWithoutExtension(fileName));
             }
             catch (Exception ex)
