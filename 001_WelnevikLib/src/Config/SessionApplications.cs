@@ -183,7 +183,7 @@ namespace Welnevik.Lib.Config
         /// </summary>
         private bool SetAppPath(FeatureApp app, SessionApplication application, string installpath)
         {
-            bool EXE = false;
+            bool exeFound = false;
             string exePathFilename = "";
 
             if (!String.IsNullOrEmpty(installpath))
@@ -209,11 +209,11 @@ namespace Welnevik.Lib.Config
                             application.ApplicationChecks.Add(new SessionApplicationCheckFile(application, file));
                         }
                     }
-                    EXE = true;
+                    exeFound = true;
                 }
             }
 
-            return EXE;
+            return exeFound;
         }
 
         /// <summary>
