@@ -689,9 +689,8 @@ namespace Welnevik.Lib.Config
 
         public override string ToString()
         {
-            string sessionInfo = string.Format("SessionId:{0}",
+            return string.Format("SessionId:{0}",
                 _sessionId);
-            return sessionInfo;
         }
         public override bool Equals(object obj)
         {
