@@ -47,8 +47,7 @@ namespace Welnevik.Lib.Config
 
             // IntPtr.Size is 4 in a 32-bit process and 8 in a 64-bit one. This gives the bitness
             // of this process, not of the OS.
-            int hBit = IntPtr.Size;
-            if (hBit == 4)
+            if (IntPtr.Size == 4)
                 _runningBitwith = Bitwith.X86;
             else
                 _runningBitwith = Bitwith.X64;
@@ -350,7 +349,7 @@ namespace Welnevik.Lib.Config
             if (other != null)
             {
                 // Same reference, so no field compare is needed.
-                if (obj == (object)this) // yep!! - is this!!
+                if (obj == this) // yep!! - is this!!
                     bResult = true;
                 else
                 {
@@ -486,7 +485,7 @@ namespace Welnevik.Lib.Config
             CommonLanguage other = obj as CommonLanguage;
             if (other != null)
             {
-                if (obj == (object)this) // yep!! - is this!!
+                if (obj == this) // yep!! - is this!!
                     bResult = true;
                 else
                 {
@@ -633,7 +632,7 @@ namespace Welnevik.Lib.Config
             CommonLanguages other = obj as CommonLanguages;
             if (other != null)
             {
-                if (obj == (object)this) // yep!! - is this!!
+                if (obj == this) // yep!! - is this!!
                     bResult = true;
                 else
                 {
@@ -699,7 +698,7 @@ namespace Welnevik.Lib.Config
             CommonBrands other = obj as CommonBrands;
             if (other != null)
             {
-                if (obj == (object)this) // yep!! - is this!!
+                if (obj == this) // yep!! - is this!!
                     bResult = true;
                 else
                 {
@@ -778,7 +777,7 @@ namespace Welnevik.Lib.Config
             CommonBrand other = obj as CommonBrand;
             if (other != null)
             {
-                if (obj == (object)this) // yep!! - is this!!
+                if (obj == this) // yep!! - is this!!
                     bResult = true;
                 else
                 {
@@ -841,7 +840,7 @@ namespace Welnevik.Lib.Config
             CommonDepartments other = obj as CommonDepartments;
             if (other != null)
             {
-                if (obj == (object)this) // yep!! - is this!!
+                if (obj == this) // yep!! - is this!!
                     bResult = true;
                 else
                 {
@@ -946,7 +945,7 @@ namespace Welnevik.Lib.Config
             CommonLocations other = obj as CommonLocations;
             if (other != null)
             {
-                if (obj == (object)this) // yep!! - is this!!
+                if (obj == this) // yep!! - is this!!
                     bResult = true;
                 else
                 {
@@ -1057,7 +1056,7 @@ namespace Welnevik.Lib.Config
             CommonLocation other = obj as CommonLocation;
             if (other != null)
             {
-                if (obj == (object)this) // yep!! - is this!!
+                if (obj == this) // yep!! - is this!!
                     bResult = true;
                 else
                 {
