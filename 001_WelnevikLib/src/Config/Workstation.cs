@@ -537,8 +537,8 @@ namespace Welnevik.Lib.Config
         private void GetSystemInformation()
         {
             RegistryKey localMachine = Registry.LocalMachine;
-            string systemInformationWow64 = string.Format(@"Hardware{0}DESCRIPTION{0}System{0}BIOS", Path.DirectorySeparatorChar);
-            RegistryKey systemInformation = localMachine.OpenSubKey(systemInformationWow64);
+            string biosKeyPath = string.Format(@"Hardware{0}DESCRIPTION{0}System{0}BIOS", Path.DirectorySeparatorChar);
+            RegistryKey systemInformation = localMachine.OpenSubKey(biosKeyPath);
 
             _systemManufacturer = "";
             // Both values stay "" when the BIOS key is missing.
@@ -558,8 +558,8 @@ namespace Welnevik.Lib.Config
             try
             {
                 RegistryKey localMachine = Registry.LocalMachine;
-                string videoWow64 = string.Format(@"SYSTEM{0}CurrentControlSet{0}Control{0}Video", Path.DirectorySeparatorChar);
-                RegistryKey videoList = localMachine.OpenSubKey(videoWow64);
+                string videoKeyPath = string.Format(@"SYSTEM{0}CurrentControlSet{0}Control{0}Video", Path.DirectorySeparatorChar);
+                RegistryKey videoList = localMachine.OpenSubKey(videoKeyPath);
                 // Each adapter subkey is read only at its 0000 entry.
                 foreach (string videoCard in videoList.GetSubKeyNames())
                 {
@@ -568,7 +568,7 @@ namespace Welnevik.Lib.Config
                     try
                     {
                         RegistryKey video = localMachine.OpenSubKey(String.Format(@"{0}{1}{2}{1}0000",
-                                videoWow64, Path.DirectorySeparatorChar, videoCard));
+                                videoKeyPath, Path.DirectorySeparatorChar, videoCard));
 
                         if (video != null)
                         {
