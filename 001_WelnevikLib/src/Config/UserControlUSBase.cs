@@ -87,30 +87,28 @@ namespace Welnevik.Lib.Config
             {
                 g.FillRectangle(Brushes.Gainsboro, 0, 0, targetWidth, targetHeight);
 
-                Image x = Image.FromFile(fullName);
+                Image icon = Image.FromFile(fullName);
                 // The designer boxes are 64x64 with a single border, so ClientSize is 62x62 and
                 // diff is 0. A 66x64 target gives diff 2 and an x offset of 1.
                 var diff = targetWidth - targetHeight;
                 if (diff > 0)
                 {
-                    var x1 = diff / 2;
-                    g.DrawImage(x, x1, 0);
+                    g.DrawImage(icon, diff / 2, 0);
                 }
                 else if (diff < 0)
                 {
                     // Integer division truncates, so a 64x69 target (diff -5) gives a y offset of
                     // 2.
-                    var x1 = diff * -1 / 2;
-                    g.DrawImage(x, 0, x1);
+                    g.DrawImage(icon, 0, diff * -1 / 2);
                 }
                 else
                 {
-                    g.DrawImage(x, 0, 0);
+                    g.DrawImage(icon, 0, 0);
                 }
 
                 // Image.FromFile keeps the icon file locked until the image is disposed.
-                x.Dispose();
-                x = null;
+                icon.Dispose();
+                icon = null;
             }
             else
             {
