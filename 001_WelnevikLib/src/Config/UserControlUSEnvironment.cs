@@ -18,14 +18,14 @@ namespace Welnevik.Lib.Config
         {
             InitializeComponent();
 
-            foreach (FeatureProperties _prop in _config.Features.FeatureList)
+            foreach (FeatureProperties _feature in _config.Features.FeatureList)
             {
-                foreach (FeaturePropEnv _prop2 in _prop.EnvironmentItems)
+                foreach (FeaturePropEnv _envProp in _feature.EnvironmentItems)
                 {
-                    if (_prop2.ChangeAllowed && _prop2.PropertyNeeded(_config.Session))
+                    if (_envProp.ChangeAllowed && _envProp.PropertyNeeded(_config.Session))
                     {
-                        ListViewItem _listViewItem = new ListViewItem(_prop2.Name);
-                        _listViewItem.Tag = _prop2;
+                        ListViewItem _listViewItem = new ListViewItem(_envProp.Name);
+                        _listViewItem.Tag = _envProp;
                         listViewVariablenames.Items.Add(_listViewItem);
                     }
                 }
@@ -125,16 +125,16 @@ namespace Welnevik.Lib.Config
         /// </summary>
         private void radioButtonValue_CheckedChanged(object sender, EventArgs e)
         {
-            bool isDisabled = false;
+            bool isUnchecked = false;
             RadioButton _rb = (RadioButton)sender;
             if (_rb != null)
             {
                 if (!_rb.Checked)
                 {
-                    isDisabled = true;
+                    isUnchecked = true;
                 }
             }
-            if (!_noRadioButtonRefresh && !isDisabled)
+            if (!_noRadioButtonRefresh && !isUnchecked)
             {
                 SetPropertyMode(null);
                 _updateNecessary = true;
@@ -156,29 +156,29 @@ namespace Welnevik.Lib.Config
                 else if (radioButtonValueNew.Checked) mode = (Int32)PROP_ENV_MODE.SFE_USER;
                 else if (radioButtonSettingsfile.Checked) mode = (Int32)PROP_ENV_MODE.SFE_SOURCE;
 
-                SortedDictionary<String, SessionUserSettingsEnvironment> _tmp = _config.Session.Environments.UserEnvironmentItems;
+                SortedDictionary<String, SessionUserSettingsEnvironment> _userEnv = _config.Session.Environments.UserEnvironmentItems;
                 switch (mode)
                 {
                     case (Int32)PROP_ENV_MODE.SFE_DEFAULT:
                         // A user entry is only changed here, never created; with no entry for the
                         // variable, the choice of mode is not stored.
-                        if (_tmp.ContainsKey(_currentVariable))
+                        if (_userEnv.ContainsKey(_currentVariable))
                         {
-                            _tmp[_currentVariable].Active = true;
-                            _tmp[_currentVariable].Usedefault = true;
+                            _userEnv[_currentVariable].Active = true;
+                            _userEnv[_currentVariable].Usedefault = true;
                         }
                         break;
                     case (Int32)PROP_ENV_MODE.SFE_USER:
-                        if (_tmp.ContainsKey(_currentVariable))
+                        if (_userEnv.ContainsKey(_currentVariable))
                         {
-                            _tmp[_currentVariable].Active = true;
-                            _tmp[_currentVariable].Usedefault = false;
+                            _userEnv[_currentVariable].Active = true;
+                            _userEnv[_currentVariable].Usedefault = false;
                         }
                         break;
                     case (Int32)PROP_ENV_MODE.SFE_SOURCE:
                         // Choosing the settings file only deactivates the user entry, so the
                         // settings file value applies; the stored user value is kept.
-                        if (_tmp.ContainsKey(_currentVariable)) _tmp[_currentVariable].Active = false;
+                        if (_userEnv.ContainsKey(_currentVariable)) _userEnv[_currentVariable].Active = false;
                         break;
                 }
             }
