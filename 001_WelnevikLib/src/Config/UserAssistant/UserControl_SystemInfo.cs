@@ -94,51 +94,51 @@ namespace Welnevik.Lib.Config.UserAssistant
             labelSwOs.Text = "OS: " + _config.Workstation.OS;
             // Versions are listed in a fixed ascending order, each followed by "; ", so the text
             // ends with a trailing separator. Example: 4.0 full and 4.5 full give "4.0f; 4.5f; ".
-            string tmp = "";
+            string dotNetVersions = "";
             if (_config.Workstation.DotNet_1_1)
-                tmp += "1.1; ";
+                dotNetVersions += "1.1; ";
             if (_config.Workstation.DotNet_2_0)
-                tmp += "2.0; ";
+                dotNetVersions += "2.0; ";
             if (_config.Workstation.DotNet_3_0)
-                tmp += "3.0; ";
+                dotNetVersions += "3.0; ";
             if (_config.Workstation.DotNet_3_5)
-                tmp += "3.5; ";
+                dotNetVersions += "3.5; ";
             if (_config.Workstation.DotNet_4_0_Client)
-                tmp += "4.0c; ";
+                dotNetVersions += "4.0c; ";
             if (_config.Workstation.DotNet_4_0_Full)
-                tmp += "4.0f; ";
+                dotNetVersions += "4.0f; ";
             if (_config.Workstation.DotNet_4_5_Client)
-                tmp += "4.5c; ";
+                dotNetVersions += "4.5c; ";
             if (_config.Workstation.DotNet_4_5_Full)
-                tmp += "4.5f; ";
+                dotNetVersions += "4.5f; ";
             if (_config.Workstation.DotNet_4_5_1_Client)
-                tmp += "4.5.1c; ";
+                dotNetVersions += "4.5.1c; ";
             if (_config.Workstation.DotNet_4_5_1_Full)
-                tmp += "4.5.1f; ";
+                dotNetVersions += "4.5.1f; ";
             if (_config.Workstation.DotNet_4_5_2_Client)
-                tmp += "4.5.2c; ";
+                dotNetVersions += "4.5.2c; ";
             if (_config.Workstation.DotNet_4_5_2_Full)
-                tmp += "4.5.2f; ";
+                dotNetVersions += "4.5.2f; ";
             if (_config.Workstation.DotNet_4_6_Client)
-                tmp += "4.6c; ";
+                dotNetVersions += "4.6c; ";
             if (_config.Workstation.DotNet_4_6_Full)
-                tmp += "4.6f; ";
+                dotNetVersions += "4.6f; ";
             if (_config.Workstation.DotNet_4_6_1_Client)
-                tmp += "4.6.1c; ";
+                dotNetVersions += "4.6.1c; ";
             if (_config.Workstation.DotNet_4_6_1_Full)
-                tmp += "4.6.1f; ";
+                dotNetVersions += "4.6.1f; ";
             if (_config.Workstation.DotNet_4_6_2_Client)
-                tmp += "4.6.2c; ";
+                dotNetVersions += "4.6.2c; ";
             if (_config.Workstation.DotNet_4_6_2_Full)
-                tmp += "4.6.2f; ";
+                dotNetVersions += "4.6.2f; ";
             if (_config.Workstation.DotNet_4_7_Client)
-                tmp += "4.7c; ";
+                dotNetVersions += "4.7c; ";
             if (_config.Workstation.DotNet_4_7_Full)
-                tmp += "4.7f; ";
+                dotNetVersions += "4.7f; ";
             // When no flag is set, the label reads "DotNet: not found!" rather than an empty list.
-            if (string.IsNullOrEmpty(tmp))
-                tmp = "not found!";
-            labelSwDotNET.Text = "DotNet: " + tmp;
+            if (string.IsNullOrEmpty(dotNetVersions))
+                dotNetVersions = "not found!";
+            labelSwDotNET.Text = "DotNet: " + dotNetVersions;
 
             //Software
             labelSwWord.Text = "Word: not found!";
@@ -179,12 +179,12 @@ namespace Welnevik.Lib.Config.UserAssistant
         /// <summary>
         /// Format bytes as string with size eg. kByte, MByte
         /// </summary>
-        /// <param name="p"></param>
+        /// <param name="bytes"></param>
         /// <returns></returns>
-        private string FormatByteString(long p)
+        private string FormatByteString(long bytes)
         {
             int level = 0;
-            long value = p;
+            long value = bytes;
             // Integer steps of 1024, with at most four steps so the largest unit is TByte. A value
             // only moves up a unit once it exceeds 2024, so 2000 stays "2000 Byte" while 3000
             // becomes "2 kByte" (3000/1024, truncated). Example: 8589934592 becomes 8388608, then
@@ -196,17 +196,17 @@ namespace Welnevik.Lib.Config.UserAssistant
             }
 
             // The suffix follows the number of divisions; level 0 keeps plain bytes.
-            string tmp = " Byte";
+            string unit = " Byte";
             if (level == 1)
-                tmp = " kByte";
+                unit = " kByte";
             if (level == 2)
-                tmp = " MByte";
+                unit = " MByte";
             if (level == 3)
-                tmp = " GByte";
+                unit = " GByte";
             if (level == 4)
-                tmp = " TByte";
+                unit = " TByte";
 
-            return "" + value + tmp;
+            return "" + value + unit;
         }
 
         /// <summary>
