@@ -142,7 +142,7 @@ namespace Welnevik
         /// </summary>
         public void Riffle( int steps)
         {
-            Random rngCsp1 = new Random();
+            Random random = new Random();
             int dir = 0;
             bool ok = false;
             for( int i = 0; i < steps; i ++)
@@ -151,7 +151,7 @@ namespace Welnevik
                 // directions are accepted.
                 do
                 {
-                    dir = rngCsp1.Next( 4);
+                    dir = random.Next( 4);
                     ok = false;
                     Pos newPos = new Pos();
                     newPos.X = _currentPos.X;
