@@ -114,11 +114,7 @@ namespace Welnevik.Lib
         internal static string GetCurrentTime()
         {
             // Uses local time, not UTC.
-            var date = DateTime.Now;
-
-            var curTime = GetTime(date);
-
-            return curTime;
+            return GetTime(DateTime.Now);
         }
 
         /// <summary>
@@ -131,10 +127,9 @@ namespace Welnevik.Lib
             // 24-hour clock with zero padding and a colon before the milliseconds; 9:05:03.007
             // gives "09:05:03:007". The invariant culture keeps the format the same on every
             // machine.
-            var curTime = string.Format(CultureInfo.InvariantCulture, "{0:d2}:{1:d2}:{2:d2}:{3:d3}", time.Hour,
+            return string.Format(CultureInfo.InvariantCulture, "{0:d2}:{1:d2}:{2:d2}:{3:d3}", time.Hour,
                 time.Minute,
                 time.Second, time.Millisecond);
-            return curTime;
         }
 
         #region Nested type: MsgID
