@@ -790,12 +790,9 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_meshpoint_type:
-                    // Types that name a single subtype use an if in place of a switch. The local
-                    // copy of nxSubtype has no other effect, and any other subtype value leaves
-                    // the result empty.
-                    int unnamed9;
-                    unnamed9 = nxSubtype;
-                    if (unnamed9 == 0) 
+                    // Types that name a single subtype use an if in place of a switch. Any other
+                    // subtype value leaves the result empty.
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_gfem_ferd_subtype";
                     break;
                 case NXTypeEnum.UF_caemisc_type:
@@ -816,15 +813,11 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_gfem_control_node_list_type:
-                    int unnamed10;
-                    unnamed10 = nxSubtype;
-                    if (unnamed10 == 0)
+                    if (nxSubtype == 0)
                         subTypeName = "UF_gfem_control_node_list_subtype";
                     break;
                 case NXTypeEnum.UF_gfem_material_type:
-                    int unnamed11;
-                    unnamed11 = nxSubtype;
-                    if (unnamed11 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_gfem_material_subtype";
                     break;
                 case NXTypeEnum.UF_instance_type:
@@ -844,9 +837,7 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_view_set_type:
-                    int unnamed13;
-                    unnamed13 = nxSubtype;
-                    if (unnamed13 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_view_set_subtype";
                     break;
                 case NXTypeEnum.UF_tool_type:
@@ -898,23 +889,17 @@ namespace Welnevik
                 case NXTypeEnum.UF_plane_type:
                     break;
                 case NXTypeEnum.UF_bounded_plane_loop_type:
-                    int unnamed17;
-                    unnamed17 = nxSubtype;
-                    if (unnamed17 == 0)
+                    if (nxSubtype == 0)
                         subTypeName = "UF_bounded_plane_loop_subtype";
                     break;
                 case NXTypeEnum.UF_report_entity_type:
-                    int unnamed18;
-                    unnamed18 = nxSubtype;
                     // For the report entity and report entry types, only subtype 1 is named.
                     // Subtype 0 gives an empty name.
-                    if (unnamed18 == 1) 
+                    if (nxSubtype == 1) 
                         subTypeName = "UF_report_parts_list_subtype";
                     break;
                 case NXTypeEnum.UF_report_entry_entity_type:
-                    int unnamed19;
-                    unnamed19 = nxSubtype;
-                    if (unnamed19 == 1) 
+                    if (nxSubtype == 1) 
                         subTypeName = "UF_report_parts_list_entry_subtype";
                     break;
                 case NXTypeEnum.UF_nesting_type:
@@ -1306,15 +1291,11 @@ namespace Welnevik
                 case NXTypeEnum.UF_foreign_surface_data_type:
                     break;
                 case NXTypeEnum.UF_occ_instance_type:
-                    int unnamed29;
-                    unnamed29 = nxSubtype;
-                    if (unnamed29 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_occ_instance_subtype";
                     break;
                 case NXTypeEnum.UF_occ_shadow_part_type:
-                    int unnamed30;
-                    unnamed30 = nxSubtype;
-                    if (unnamed30 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_explosion_subtype";
                     break;
                 case NXTypeEnum.UF_solid_type:
@@ -1404,9 +1385,7 @@ namespace Welnevik
                 case NXTypeEnum.UF_history_type:
                     break;
                 case NXTypeEnum.UF_gfem_post_data_type:
-                    int unnamed33;
-                    unnamed33 = nxSubtype;
-                    if (unnamed33 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_gfem_post_data_subtype";
                     break;
                 case NXTypeEnum.UF_gfem_post_ferd_type:
@@ -1440,15 +1419,11 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_gfem_post_group_type:
-                    int unnamed34;
-                    unnamed34 = nxSubtype;
-                    if (unnamed34 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_gfem_post_group_subtype";
                     break;
                 case NXTypeEnum.UF_gfem_outline_type:
-                    int unnamed35;
-                    unnamed35 = nxSubtype;
-                    if (unnamed35 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_gfem_outline_subtype";
                     break;
                 case NXTypeEnum.UF_gfem_local_csys_type:
@@ -1466,9 +1441,7 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_gfem_loader_type:
-                    int unnamed36;
-                    unnamed36 = nxSubtype;
-                    if (unnamed36 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_gfem_loader_subtype";
                     break;
                 case NXTypeEnum.UF_sketch_tol_equation_type:
@@ -1718,10 +1691,8 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_mdm_torque_type:
-                    int unnamed48;
-                    unnamed48 = nxSubtype;
                     // Only subtype 2 of the torque type is named.
-                    if (unnamed48 == 2) 
+                    if (nxSubtype == 2) 
                         subTypeName = "UF_mdm_torque_form_subtype";
                     break;
                 case NXTypeEnum.UF_machining_operation_type:
@@ -1824,9 +1795,7 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_machining_path_type:
-                    int unnamed49;
-                    unnamed49 = nxSubtype;
-                    if (unnamed49 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_machining_path_subtype";
                     break;
                 case NXTypeEnum.UF_table_column_type:
@@ -3149,9 +3118,7 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_report_type:
-                    int unnamed82;
-                    unnamed82 = nxSubtype;
-                    if (unnamed82 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_report_scenario_subtype";
                     break;
                 case NXTypeEnum.UF_cam_type:
@@ -3165,9 +3132,7 @@ namespace Welnevik
                 case NXTypeEnum.UF_cam_solid_cross_section:
                     break;
                 case NXTypeEnum.UF_mdm_contact_type:
-                    int unnamed88;
-                    unnamed88 = nxSubtype;
-                    if (unnamed88 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_mdm_3d_contact_subtype";
                     break;
                 case NXTypeEnum.UF_drafting_image_type:
@@ -3263,10 +3228,8 @@ namespace Welnevik
                 case NXTypeEnum.UF_solid_section_type:
                     break;
                 case NXTypeEnum.UF_section_edge_type:
-                    int unnamed108;
-                    unnamed108 = nxSubtype;
                     // For the section edge type, only subtype 1 is named.
-                    if (unnamed108 == 1) 
+                    if (nxSubtype == 1) 
                         subTypeName = "UF_section_edge_0_subtype";
                     break;
                 case NXTypeEnum.UF_section_segment_type:
@@ -3328,9 +3291,7 @@ namespace Welnevik
                 case NXTypeEnum.UF_component_set_type:
                     break;
                 case NXTypeEnum.UF_feature_type:
-                    int unnamed111;
-                    unnamed111 = nxSubtype;
-                    if (unnamed111 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_feature_subtype";
                     break;
                 case NXTypeEnum.UF_zone_type:
@@ -3356,9 +3317,7 @@ namespace Welnevik
                     }
                     break;
                 case NXTypeEnum.UF_promotion_type:
-                    int unnamed112;
-                    unnamed112 = nxSubtype;
-                    if (unnamed112 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_promotion_subtype";
                     break;
                 case NXTypeEnum.UF_mdm_measure_type:
@@ -3579,10 +3538,8 @@ namespace Welnevik
                 case NXTypeEnum.UF_sfem_load_type:
                     break;
                 case NXTypeEnum.UF_response_simulation_type:
-                    int unnamed133;
-                    unnamed133 = nxSubtype;
                     // For the response simulation type, only subtype 1 is named.
-                    if (unnamed133 == 1) 
+                    if (nxSubtype == 1) 
                         subTypeName = "UF_ra_sensor_subtype";
                     break;
                 case NXTypeEnum.UF_sfem_property_type:
@@ -3779,9 +3736,7 @@ namespace Welnevik
                 case NXTypeEnum.UF_leader_type:
                     break;
                 case NXTypeEnum.UF_engineering_symbol_type:
-                    int unnamed140;
-                    unnamed140 = nxSubtype;
-                    if (unnamed140 == 0) 
+                    if (nxSubtype == 0) 
                         subTypeName = "UF_symbol_instance_subtype";
                     break;
                 case NXTypeEnum.UF_feature_control_frame_type:
