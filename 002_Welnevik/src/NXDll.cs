@@ -155,8 +155,7 @@ namespace Welnevik
         /// </summary>
         public static int GetUnloadOption(string dummy)
         {
-            int unloadOption = _unloadOptions;
-            return (unloadOption);
+            return _unloadOptions;
         }
         #endregion
 
