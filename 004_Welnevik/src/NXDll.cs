@@ -164,8 +164,7 @@ namespace Welnevik
         /// </summary>
         public static int GetUnloadOption(string dummy)
         {
-            int lib_unload_option = _unloadOptions;
-            return lib_unload_option;
+            return _unloadOptions;
         }
 
         public static int UnloadLibrary()

@@ -201,8 +201,7 @@ namespace Welnevik
             String _path = "";
             if (_assembly != null)
             {
-                String tmpPath = _assembly.Location;
-                _path = System.IO.Path.GetDirectoryName(tmpPath);
+                _path = System.IO.Path.GetDirectoryName(_assembly.Location);
             }
             XmlRefSetMgr config = XmlRefSetMgr.LoadFile(_path + System.IO.Path.DirectorySeparatorChar + "Welnevik.RefSetMgr.cfg.xml");
             // Throws a NullReferenceException when LoadFile returned null. The constructor logs
