@@ -293,7 +293,7 @@ namespace Welnevik
                         // process all rules of this refSet
                         foreach (XmlRefSetRule rule in refSetDef.Rules)
                         {
-                            bool reportSupressed = true;
+                            bool withCsvHeader = true;
                             StringBuilder extendedInformation = new StringBuilder();
                             _log.DebugFormat("   Rulename: " + rule.RuleId);
 
@@ -311,19 +311,19 @@ namespace Welnevik
                                     {
                                         extendedInformation.Append("FacetSolid=true;");
                                         // check Facet exist, if yes add existing faceting otherwise facetit
-                                        int nface = 0;
-                                        Tag[] occ_list = null;
+                                        int facetedModelCount = 0;
+                                        Tag[] facetedModels = null;
                                         // Looks for faceted models already attached to the solid,
                                         // so repeated runs reuse the first one instead of faceting
                                         // again.
-                                        _nxBasic.UFSession.Facet.AskModelsOfSolid(memberObj.NXTag, out nface, out occ_list);
+                                        _nxBasic.UFSession.Facet.AskModelsOfSolid(memberObj.NXTag, out facetedModelCount, out facetedModels);
 
-                                        if (_debugWELNEVIK) _log.DebugFormat("      Count: " + nface);
+                                        if (_debugWELNEVIK) _log.DebugFormat("      Count: " + facetedModelCount);
 
-                                        if (nface > 0) // Facetsolid exist
+                                        if (facetedModelCount > 0) // Facetsolid exist
                                         {
-                                            if (refSet.AddNXNewMember(occ_list[0]))
-                                                _log.InfoFormat("         Add exist faceted Model: " + occ_list[0]);
+                                            if (refSet.AddNXNewMember(facetedModels[0]))
+                                                _log.InfoFormat("         Add exist faceted Model: " + facetedModels[0]);
                                         }
                                         else
                                         {
@@ -405,7 +405,7 @@ namespace Welnevik
                                     }
 
                                     // report nxobject
-                                    memberObj.ReportNXObject(true, ref reportSupressed, extendedInformation.ToString());
+                                    memberObj.ReportNXObject(true, ref withCsvHeader, extendedInformation.ToString());
                                 }
 
                                 _log.DebugFormat("      Count: " + refsetMembersList.Count);
@@ -451,7 +451,7 @@ namespace Welnevik
             if (_debugWELNEVIK) _log.DebugFormat("Check Objects ");
             int createdObjects = 0;
 
-            bool reportSupressed = true;
+            bool withCsvHeader = true;
 
             try
             {
@@ -473,7 +473,7 @@ namespace Welnevik
                         try
                         {
                             WelnevikNXObject obj = new WelnevikNXObject(_nxBasic, objTag, _workPart, _xmlConfig);
-                            List<string> matchingRefsets = new List<string>();
+                            List<string> matchingRuleIds = new List<string>();
 
                             // has to be checked against all refset rules
                             foreach (XmlRefSet refSet in _xmlConfig.RefSetDefs)
@@ -489,14 +489,14 @@ namespace Welnevik
                                             foreach (WelnevikNXObject groupmember in members)
                                             {
                                                 // report nxobject
-                                                groupmember.ReportNXObject(true, ref reportSupressed, "GroupMember!");
+                                                groupmember.ReportNXObject(true, ref withCsvHeader, "GroupMember!");
                                                 AddObject2List(_refsetMembers, groupmember, rule);
                                             }
                                         }
                                         else
                                         {
-                                            // matchingRefsets is filled but never read.
-                                            matchingRefsets.Add(rule.RuleId);
+                                            // matchingRuleIds is filled but never read.
+                                            matchingRuleIds.Add(rule.RuleId);
                                             AddObject2List(_refsetMembers, obj, rule);
                                         }
                                     }
@@ -504,7 +504,7 @@ namespace Welnevik
                             }
 
                             // report nxobject
-                            if (_debugWELNEVIK) obj.ReportNXObject(true, ref reportSupressed);
+                            if (_debugWELNEVIK) obj.ReportNXObject(true, ref withCsvHeader);
                         }
                         catch (Exception ex)
                         {
