@@ -631,8 +631,8 @@ namespace Welnevik.NX
 
                                 if (!String.IsNullOrEmpty(newRefsetName) || rule.ReplaceUseList)
                                 {
-                                    NXReferenceSets wpReferenceSets = new NXReferenceSets(_nxBasic, compPart);
-                                    if (wpReferenceSets.IsReferencecSetExist(newRefsetName))
+                                    NXReferenceSets compPartReferenceSets = new NXReferenceSets(_nxBasic, compPart);
+                                    if (compPartReferenceSets.IsReferencecSetExist(newRefsetName))
                                     {
                                         sRefsetReplace = newRefsetName;
                                     }
@@ -642,7 +642,7 @@ namespace Welnevik.NX
                                         {
                                             foreach (string checkRefSetName in rule.ReplaceRefsetList)
                                             {
-                                                if (wpReferenceSets.IsReferencecSetExist(checkRefSetName))
+                                                if (compPartReferenceSets.IsReferencecSetExist(checkRefSetName))
                                                 {
                                                     sRefsetReplace = checkRefSetName;
                                                     break;
@@ -746,10 +746,10 @@ namespace Welnevik.NX
 
                                     if (!String.IsNullOrEmpty(value))
                                     {
-                                        NXReferenceSets wpReferenceSets = new NXReferenceSets(_nxBasic, compPart);
-                                        if (wpReferenceSets.ReferenceSets.Count > 0)
+                                        NXReferenceSets compPartReferenceSets = new NXReferenceSets(_nxBasic, compPart);
+                                        if (compPartReferenceSets.ReferenceSets.Count > 0)
                                         {
-                                            if (wpReferenceSets.IsReferencecSetExist(value))
+                                            if (compPartReferenceSets.IsReferencecSetExist(value))
                                             {
                                                 sRefsetReplace = value;
                                             }
@@ -927,10 +927,10 @@ namespace Welnevik.NX
         private bool GetLinkedData()
         {
             bool isOk = true;
-            Tag partOcc1 = Tag.Null;
+            Tag linkXform = Tag.Null;
             bool isSO = false;
             bool isContex = false;
-            Tag occTag = Tag.Null;
+            Tag rootPartOcc = Tag.Null;
             Tag ctxtPartOcc = Tag.Null;
             Tag partTag = Tag.Null;
             string occDesc = "";
@@ -944,7 +944,7 @@ namespace Welnevik.NX
             double[] occOrigin = new double[3];
             double[] occxForm = new double[9];
             double[,] occTransform = new double[4, 4];
-            Tag refSet = Tag.Null;
+            Tag owningPart = Tag.Null;
             int count;
             Tag[] objects;
 
@@ -952,35 +952,35 @@ namespace Welnevik.NX
             {
                 if (isOk)
                 {
-                    _nxBasic.UFSession.Wave.AskLinkXform(_obj.Tag, out partOcc1);
-                    _nxBasic.UFSession.Obj.AskOwningPart(_obj.Tag, out refSet);
+                    _nxBasic.UFSession.Wave.AskLinkXform(_obj.Tag, out linkXform);
+                    _nxBasic.UFSession.Obj.AskOwningPart(_obj.Tag, out owningPart);
                 }
 
-                if (isOk && partOcc1 != Tag.Null && refSet != Tag.Null)
+                if (isOk && linkXform != Tag.Null && owningPart != Tag.Null)
                 {
-                    _nxBasic.UFSession.So.IsSo(partOcc1, out isSO);
-                    occTag = _nxBasic.UFSession.Assem.AskRootPartOcc(refSet);
+                    _nxBasic.UFSession.So.IsSo(linkXform, out isSO);
+                    rootPartOcc = _nxBasic.UFSession.Assem.AskRootPartOcc(owningPart);
                 }
                 else isOk = false;
 
                 // Uses the non-short-circuit '&'; because both operands are plain bools, the
                 // result is the same as with '&&'.
-                if (isOk & isSO && occTag != Tag.Null)
+                if (isOk & isSO && rootPartOcc != Tag.Null)
                 {
-                    _nxBasic.UFSession.So.IsAssyCtxtXform(partOcc1, out isContex);
+                    _nxBasic.UFSession.So.IsAssyCtxtXform(linkXform, out isContex);
                 }
                 else isOk = false;
 
                 if (isOk & isContex)
                 {
-                    _nxBasic.UFSession.So.AskAssyCtxtPartOcc(partOcc1, occTag, out ctxtPartOcc);
+                    _nxBasic.UFSession.So.AskAssyCtxtPartOcc(linkXform, rootPartOcc, out ctxtPartOcc);
                 }
                 else isOk = false;
 
                 if (isOk && ctxtPartOcc != Tag.Null)
                 {
                     _nxBasic.UFSession.Assem.AskComponentData(ctxtPartOcc, out occDesc, out occPartNumber, out partRevisionID, occOrigin, occxForm, occTransform);
-                    _nxBasic.UFSession.Assem.AskComponentData(occTag, out partDesc, out partPartNumber, out partRevisionID, partOrigin, partxForm, partTransform);
+                    _nxBasic.UFSession.Assem.AskComponentData(rootPartOcc, out partDesc, out partPartNumber, out partRevisionID, partOrigin, partxForm, partTransform);
                 }
                 else isOk = false;
 
