@@ -318,7 +318,7 @@ namespace Welnevik
                             // path.
                             checkfilename = checkfilename.Replace("\"", "");
                             // Collapsing "\\" also turns a UNC prefix into a single backslash, so
-                            // line 275 adds the leading backslash back.
+                            // the check below adds the leading backslash back.
                             checkfilename = checkfilename.Replace("\\\\", "\\");
                             checkfilename = checkfilename.Replace("\\.\\", "\\");
                             if(checkfilename.StartsWith("\\"))
